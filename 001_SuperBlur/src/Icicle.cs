@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public partial class Icicle : MonoBehaviour
+{
+	/// <summary>
+	/// Solid contacts and trigger entries both report the other collider and this icicle.
+	/// </summary>
+	public static event Icicle.HitHandler Hit;
+
+	private void OnCollisionEnter2D(Collision2D collision)
+	{
+		Icicle.Hit(collision.collider, base.gameObject);
+	}
+
+	private void OnTriggerExit2D(Collider2D collider)
+	{
+	}
+
+	private void OnTriggerEnter2D(Collider2D collider)
+	{
+		Icicle.Hit(collider, base.gameObject);
+	}
+}

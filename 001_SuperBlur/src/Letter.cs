@@ -1,0 +1,35 @@
+using System;
+using System.Collections;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+
+public class Letter : MonoBehaviour
+{
+	private void Start()
+	{
+		this.letterChallenge = Camera.main.GetComponent<UIManager>().letterChallenge.GetComponent<LetterChallenge>();
+		// The index comes from saved progress, and a value past the end of the words list throws.
+		this.word = GlobalManager.GetInstance().words[(int)ObscuredPrefs.GetInt("wordUnlocked")];
+		// Started by name, so StopCoroutine("Blink") can stop it.
+		base.StartCoroutine("Blink");
+	}
+
+	private IEnumerator Blink()
+	{
+		yield break;
+	}
+
+	private void ShowUnlockLetter()
+	{
+		this.letterChallenge.ShowUnlockLetter();
+	}
+
+	private void OnDisappear()
+	{
+		UnityEngine.Object.Destroy(base.gameObject);
+	}
+
+	private string word;
+
+	private LetterChallenge letterChallenge;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class iphoneXfitter : MonoBehaviour
+{
+	private void Awake()
+	{
+	}
+}
