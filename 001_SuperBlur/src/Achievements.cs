@@ -28,3 +28,9 @@ public partial class Achievements : MonoBehaviour
         }
     }
 }
+
+public partial class Achievements
+{
+    public static string[] achievementDesc;
+    public static int[] achievementsGoals;
+}

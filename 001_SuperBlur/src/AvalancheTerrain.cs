@@ -10,3 +10,8 @@ public partial class AvalancheTerrain : MonoBehaviour {
 		Destroy (this);
 	}
 }
+
+public partial class AvalancheTerrain
+{
+    public GameObject avalanche;
+}

@@ -9,3 +9,8 @@ public partial class BestSign : MonoBehaviour {
 		scoreText.text = string.Empty + ObscuredPrefs.GetInt ("bestScore");
 	}
 }
+
+public partial class BestSign
+{
+    public Text scoreText;
+}

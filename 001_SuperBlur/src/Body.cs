@@ -12,4 +12,8 @@ public class Body : MonoBehaviour {
             HitVolcano(collider.gameObject);
         }
     }
+
+    void OnCollisionEnter2D (Collision2D collision) {
+        GetComponentInParent<Character>().BodyLands();
+    }
 }

@@ -22,3 +22,8 @@ public partial class BreakingIce : MonoBehaviour
 		Destroy (gameObject);
 	}
 }
+
+public partial class BreakingIce
+{
+    public bool broken;
+}

@@ -32,3 +32,8 @@ public partial class ButtonAvailSwitcher : MonoBehaviour {
 		}
 	}
 }
+
+public partial class ButtonAvailSwitcher
+{
+    public Sprite activeSprite, activeSpriteHover, passiveSprite, passiveSpriteHover;
+}

@@ -27,4 +27,13 @@ public partial class ButtonHandlersSelector : MonoBehaviour {
 	public void OnBuy () {
 		
 	}
+
+	public void OnBack () {
+		SceneManager.LoadScene("GamePlayScene");
+	}
+}
+
+public partial class ButtonHandlersSelector
+{
+    public GameObject fader;
 }

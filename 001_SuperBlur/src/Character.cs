@@ -283,3 +283,64 @@ public partial class Character : MonoBehaviour
         Camera.main.GetComponent<CameraManager>().mainCharacter = body;
     }
 }
+
+public partial class Character
+{
+    public CharacterModel model;
+    public GameObject armLeft, armRight, handle, hammer, body;
+    public DistanceJoint2D joint;
+    public State state;
+    public Trace trace;
+    public float hammerSpeed = 10;
+    public float soundTimer, soundTimerMax = 100;
+    public GameObject CollectBar;
+    public RectTransform currentCollectBar;
+    public const int INACTIVITY_SECS = 30;
+    public Vector3 hammerLocalPos;
+    public AudioSource aShake;
+    public float jointMinLength = 1, jointMaxLength = 3, jointGrowSpeed = 0.05f;
+    public DateTime hammerStartTime, deathTime, lastActivityTime;
+    public Vector3 lastPosition;
+    public Quaternion lastRotation;
+}
+
+public partial class Character
+{
+    /// <summary>
+    /// The hammer bit into a piece: its sound, its hazard, then the body swings over the hammer.
+    /// </summary>
+    public void HammerHitsGround(Collision2D collision)
+    {
+        if (state != State.Hit)
+            return;
+        TerrainPiece piece = collision.gameObject.GetComponent<TerrainPiece>();
+        bool stone = piece != null && (piece.type == TerrainType.Stone || piece.type == TerrainType.Volcano);
+        GlobalManager.sfx.PlaySound(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("currentCharacter") + (stone ? "hitStone" : "hitIce"));
+        if (piece != null && piece.type == TerrainType.Spikes)
+            piece.ShakeSpikes();
+        if (collision.gameObject.GetComponent<BreakingIce>())
+            collision.gameObject.GetComponent<BreakingIce>().Shake();
+        if (collision.gameObject.GetComponent<AvalancheTerrain>())
+            collision.gameObject.GetComponent<AvalancheTerrain>().RunAvalanche();
+
+        lastPosition = body.transform.position;
+        lastRotation = body.transform.rotation;
+        state = State.Fly;
+        hammer.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        hammer.GetComponent<Rigidbody2D>().isKinematic = true;
+        body.GetComponent<Rigidbody2D>().isKinematic = false;
+        body.GetComponent<Rigidbody2D>().freezeRotation = false;
+    }
+
+    /// <summary>
+    /// The flying body touched ground: the climber grips again.
+    /// </summary>
+    public void BodyLands()
+    {
+        if (state != State.Fly)
+            return;
+        ToDefState();
+        lastPosition = body.transform.position;
+        lastRotation = body.transform.rotation;
+    }
+}

@@ -31,6 +31,7 @@ public partial class CharacterPicker : MonoBehaviour
 
         ObscuredPrefs.SetBool("animateCharButton", false);
         GlobalManager.characterPicker = this;
+        GlobalManager.purchaser.BoughtEvent += PurchaserCallback;
         
 
         Camera.main.transparencySortMode = TransparencySortMode.Orthographic;
@@ -692,6 +693,7 @@ public partial class CharacterPicker : MonoBehaviour
 
     void OnDestroy()
     {
+        GlobalManager.purchaser.BoughtEvent -= PurchaserCallback;
     }
 
     void SetRouletteAvailable()
@@ -713,6 +715,7 @@ public partial class CharacterPicker : MonoBehaviour
     {
 
 
+        GlobalManager.purchaser.objToHide = busyPanel;
         GlobalManager.purchaser.BuyChar(ObscuredPrefs.GetInt("buyCharIndex"));
         busyPanel.SetActive(true);
     }
@@ -764,4 +767,23 @@ public partial class CharacterPicker : MonoBehaviour
         wheelTitle.text = wheelsTitles[activeWheel];
     }
 
+}
+
+public partial class CharacterPicker
+{
+    public static int[] totalChars;
+    GameObject[] wheels;
+    List<GameObject> characters;
+    GameObject[] selectedCharacter;
+    public Button buttonPrev, buttonNext;
+    public GameObject buttonRewardedAd, buttonRVChar, buttonRoulette, buttonUnlockChar, buttonChoose, buttonBack;
+    public Text coinText, wheelTitle, achText;
+    public string[] wheelsTitles;
+    public GameObject busyPanel, progressBar;
+    public float scaleSelected = 1.3f, scaleUnselected = 1, distBetweenWheels = 10;
+    float wheelSpeed, dragCoef;
+    int activeWheel;
+    public int[] RVChars = new int[0];
+    bool isRoulette;
+    Vector3 prevMousePos;
 }

@@ -19,5 +19,6 @@ public enum TerrainType
     Spikes,
     Volcano,
     Danger,
-    Avalanche
+    Avalanche,
+    Plain
 }

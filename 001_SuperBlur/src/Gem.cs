@@ -12,5 +12,5 @@ public class Gem : MonoBehaviour
     public static event HitGemHandler HitGem;
 
     // Handler for several events 
-    public delegate void HitGemHandler(GameObject gem, Player player);
+    public delegate void HitGemHandler(GameObject gem, Character player);
 }

@@ -25,3 +25,9 @@ public partial class GeneralBasics2dCS : MonoBehaviour{
         return gameObj;
     }
 }
+
+public partial class GeneralBasics2dCS
+{
+    public Texture2D dudeTexture;
+    public GameObject prefabParticles;
+}

@@ -21,3 +21,8 @@ public partial class Icicle : MonoBehaviour
 		Icicle.Hit(collider, base.gameObject);
 	}
 }
+
+public partial class Icicle
+{
+	public delegate void HitHandler(Collider2D collider, GameObject icicle);
+}

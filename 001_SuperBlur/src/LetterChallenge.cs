@@ -59,3 +59,8 @@ public partial class LetterChallenge : MonoBehaviour
 		yield break;
 	}
 }
+
+public partial class LetterChallenge
+{
+	public UnityEngine.UI.Text transparentText, yellowText, rewardText;
+}

@@ -14,3 +14,9 @@ public partial class PostEffect : MonoBehaviour
         material = new Material(Shader.Find("Hidden/PostEffectShader"));
     }
 }
+
+public partial class PostEffect
+{
+    public Material material;
+    public float intensity;
+}

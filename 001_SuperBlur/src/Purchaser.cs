@@ -63,18 +63,22 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
 
     public void BuyNoAds()
     {
+        BuyProductID(kProductIDNoAds);
     }
 
     public void BuySub()
     {
+        BuyProductID(kProductIDSub);
     }
 
     public void BuyNoAdsBanner()
     {
+        BuyProductID(kProductIDNoAdsBanner);
     }
 
     public void BuyChar(int charIndex)
     {
+        BuyProductID(kProductIDChar + charIndex);
     }
 
     public string GetProductCost(string productId)
@@ -368,4 +372,10 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
         HideProgressPanel();
     }
 
+}
+
+public partial class Purchaser
+{
+    public GameObject objToHide;
+    public bool buyingNoAdsFromBanner;
 }

@@ -256,3 +256,8 @@ public partial class SfxModule : MonoBehaviour
 		return aSource;
 	}
 }
+
+public partial class SfxModule
+{
+	Dictionary<string, AudioClip> sfxList;
+}

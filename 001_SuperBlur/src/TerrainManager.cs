@@ -373,3 +373,37 @@ public partial class TerrainManager : MonoBehaviour
 		StopCoroutine("ManageTerrain");
 	}
 }
+
+public partial class TerrainManager
+{
+	List<TerrainPiece> terrainSegments;
+	public GameObject prefabLetter, prefabGem, prefabCave, prefabTree, prefabRock, prefabBones, prefabScoreMark;
+	public float treeChance = 0.5f, bonesChance = 0.3f;
+	int letterPos;
+	bool placedBest, placedLast, placedAverage;
+}
+
+public partial class TerrainManager
+{
+	public GameObject[] packets;
+	int packetsFed;
+
+	/// <summary>
+	/// Feeds packets in order while the last piece is less than a screen above the camera (level
+	/// mode stops after the last packet), and shows pieces as they come near.
+	/// </summary>
+	private void Update()
+	{
+		float screenTop = Camera.main.transform.position.y + Camera.main.orthographicSize * 2;
+		while (packets.Length > 0 && (terrainSegments.Count == 0 || terrainSegments[terrainSegments.Count - 1].transform.position.y < screenTop)
+			&& !(ObscuredPrefs.GetBool("levelMode") && packetsFed >= packets.Length))
+		{
+			AddTerrainPacket(Instantiate(packets[packetsFed++ % packets.Length]));
+		}
+		foreach (var piece in terrainSegments)
+		{
+			if (piece != null && !piece.gameObject.activeSelf && piece.transform.position.y < screenTop)
+				piece.gameObject.SetActive(true);
+		}
+	}
+}

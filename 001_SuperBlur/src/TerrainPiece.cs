@@ -239,3 +239,13 @@ public partial class TerrainPiece : MonoBehaviour
         }
     }
 }
+
+public partial class TerrainPiece
+{
+    public new PolygonCollider2D collider;
+    public Material[] materials;
+    public TerrainType type;
+    public bool cave;
+    public List<GameObject> additionalObjects = new List<GameObject>();
+    public Gem gem;
+}

@@ -18,3 +18,8 @@ public partial class TestingRigidbodyCS : MonoBehaviour
         
     }
 }
+
+public partial class TestingRigidbodyCS
+{
+    GameObject ball1;
+}

@@ -28,3 +28,9 @@ public partial class TimedDisable : PooledObject
 		}
 	}
 }
+
+public partial class TimedDisable
+{
+	float timer;
+	public float DisableTime = 1;
+}

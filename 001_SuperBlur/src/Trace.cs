@@ -117,3 +117,17 @@ public partial class Trace : MonoBehaviour {
 		});
 	}
 }
+
+public partial class Trace
+{
+	public bool draw;
+	public int verticesCount = 40;
+	public GameObject circle;
+	public float zPos;
+	Vector3[] vertices;
+	Vector2[] uvs;
+	int[] triangles;
+	float thinningCoef;
+	Vector3 circlePos, prevCirclePos;
+	int frameCounter;
+}

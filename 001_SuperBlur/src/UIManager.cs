@@ -682,14 +682,25 @@ public partial class UIManager : MonoBehaviour
 
     public void OnBuyNoAds()
     {
+        progressPanel.SetActive(true);
+        GlobalManager.purchaser.objToHide = progressPanel;
+        GlobalManager.purchaser.buyingNoAdsFromBanner = false;
+        GlobalManager.purchaser.BuyNoAds();
     }
 
     public void OnBuyNoAdsBanner()
     {
+        progressPanel.SetActive(true);
+        GlobalManager.purchaser.objToHide = progressPanel;
+        GlobalManager.purchaser.buyingNoAdsFromBanner = true;
+        GlobalManager.purchaser.BuyNoAdsBanner();
     }
 
     public void OnBuySub()
     {
+        progressPanel.SetActive(true);
+        GlobalManager.purchaser.objToHide = progressPanel;
+        GlobalManager.purchaser.BuySub();
     }
 
     public void OnCloseSub()
@@ -821,6 +832,12 @@ public partial class UIManager : MonoBehaviour
         }
     }
 
+    void Restart()
+    {
+        ObscuredPrefs.SetInt("level", Mathf.Min(ObscuredPrefs.GetInt("level") + 1, GlobalManager.maxLevel));
+        GoToStart();
+    }
+
     public void OnPurchaseFinished()
     {
         progressPanel.SetActive(false);
@@ -862,4 +879,13 @@ public partial class UIManager : MonoBehaviour
             "" + ObscuredPrefs.GetString("subPrice") + "/ week";
         GlobalManager.HideBanner();
     }
+}
+
+public partial class UIManager
+{
+    public GameObject progressPanel, tutorHand, panelStart, logo, panelShield, bestText, scoreText, buttonInsta,
+        buttonFacebook, buttonMode, letterChallenge, GDPRPopup, buttonSettings, progressBar, panelEnd, buttonRewardedAd,
+        buttonRewardedAdLevelMode, iconShield, panelComplete, panelSettings, buttonMute, buttonVibro, giftScene,
+        bannerNoAds, panelGift, buttonGift2x, buttonCloseGift, giftRewardText, panelSubscription, loadingScreen;
+    static string[] gdpr_zones;
 }

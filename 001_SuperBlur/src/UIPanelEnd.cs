@@ -71,3 +71,10 @@ public partial class UIPanelEnd : MonoBehaviour {
 
 
 }
+
+public partial class UIPanelEnd
+{
+	public GameObject[] notifications;
+	public float distBetweenNotif = 100;
+	int activeNotifIndex, notifIndex;
+}

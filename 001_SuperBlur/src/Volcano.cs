@@ -43,3 +43,10 @@ public partial class Volcano : MonoBehaviour {
 	}
 
 }
+
+public partial class Volcano
+{
+	public ParticleSystem fire;
+	public float delay = 3;
+	bool activated;
+}

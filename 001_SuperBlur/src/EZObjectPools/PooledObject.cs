@@ -28,3 +28,11 @@ namespace EZObjectPools
 		}
 	}
 }
+
+namespace EZObjectPools
+{
+	public partial class PooledObject
+	{
+		public EZObjectPool ParentPool;
+	}
+}

@@ -24,7 +24,7 @@ namespace SuperBlur
 			
 			Graphics.Blit(source, tmp);
 			
-			if (renderMode == RenderMode.Background)
+			if (renderMode == RenderMode.Screen)
 			{
 				Blur(tmp, destination);
 			}

@@ -544,3 +544,12 @@ namespace gmTerminator
     }
 
 }
+
+namespace gmTerminator
+{
+    public partial class gm
+    {
+        MonoBehaviour sbBehaviour;
+        public MonoBehaviour sbMonoBehaviour { get { return sbBehaviour ? sbBehaviour : this; } set { sbBehaviour = value; } }
+    }
+}

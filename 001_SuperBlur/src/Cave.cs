@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks where TerrainManager puts its cave prefab.
+/// </summary>
+public class Cave : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Receives the cross-promotion SDK's callbacks; GlobalManager keeps one.
+/// </summary>
+public class CrossPromoDelegate
+{
+}

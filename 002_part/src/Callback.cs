@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless callback of the pay bridge.
+/// </summary>
+public delegate void Callback();

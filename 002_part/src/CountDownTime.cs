@@ -1,0 +1,7 @@
+/// <summary>
+/// The count-down a notice carries.
+/// </summary>
+[System.Serializable]
+public class CountDownTime
+{
+}
