@@ -389,13 +389,22 @@ public partial class TerrainManager
 	int packetsFed;
 
 	/// <summary>
+	/// The scene's own pieces under this object start the terrain; packets join on top of them.
+	/// </summary>
+	private void Start()
+	{
+		foreach (var piece in GetComponentsInChildren<TerrainPiece>(true))
+			AddTerrainPiece(piece);
+	}
+
+	/// <summary>
 	/// Feeds packets in order while the last piece is less than a screen above the camera (level
 	/// mode stops after the last packet), and shows pieces as they come near.
 	/// </summary>
 	private void Update()
 	{
 		float screenTop = Camera.main.transform.position.y + Camera.main.orthographicSize * 2;
-		while (packets.Length > 0 && (terrainSegments.Count == 0 || terrainSegments[terrainSegments.Count - 1].transform.position.y < screenTop)
+		while (packets.Length > 0 && terrainSegments.Count > 0 && terrainSegments[terrainSegments.Count - 1].transform.position.y < screenTop
 			&& !(ObscuredPrefs.GetBool("levelMode") && packetsFed >= packets.Length))
 		{
 			AddTerrainPacket(Instantiate(packets[packetsFed++ % packets.Length]));

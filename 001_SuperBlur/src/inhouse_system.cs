@@ -22,7 +22,7 @@ public class inhouse_system : MonoBehaviour {
         // ad_shown is reset whenever the stored day of year differs from today's.
         if (System.DateTime.Now.DayOfYear != PlayerPrefs.GetInt("day_seen"))
         {
-            PlayerPrefs.SetInt("ad_shown", 0);
+            PlayerPrefs.SetInt("InHouseAd_shown", 0);
         }
         //No internet
         if (Application.internetReachability == NetworkReachability.NotReachable)

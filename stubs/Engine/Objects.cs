@@ -173,9 +173,8 @@ namespace UnityEngine
         public Component[] GetComponents(Type t) => m_comps.Where(t.IsInstanceOfType).ToArray();
         IEnumerable<GameObject> Tree(bool inactive)
         {
-            if (!inactive && !activeInHierarchy) yield break;
-            yield return this;
-            foreach (var ch in m_tr.m_children.ToArray()) foreach (var g in ch.m_go.Tree(inactive)) yield return g;
+            yield return this; // the object itself is always searched, as in Unity
+            foreach (var ch in m_tr.m_children.ToArray()) if (inactive || ch.m_go.activeInHierarchy) foreach (var g in ch.m_go.Tree(inactive)) yield return g;
         }
         public T GetComponentInChildren<T>(bool includeInactive = false) { foreach (var g in Tree(includeInactive)) { var c = g.GetComponent<T>(); if (c != null) return c; } return default; }
         public Component GetComponentInChildren(Type t, bool includeInactive = false) => Tree(includeInactive).Select(g => g.GetComponent(t)).FirstOrDefault(c => c is not null);
