@@ -50,6 +50,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
         
         builder.AddProduct(kProductIDNoAds, ProductType.NonConsumable);
         builder.AddProduct(kProductIDSub, ProductType.Subscription);
+        for (int i = 1; i < 20; i++) builder.AddProduct(kProductIDChar + i, ProductType.NonConsumable);
 
         UnityPurchasing.Initialize(this, builder);
     }
@@ -197,7 +198,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
         }
         else
         {
-            if (!ObscuredPrefs.GetBool("wasSub") && Camera.main.GetComponent<UIManager>().loadingScreen.activeSelf && ObscuredPrefs.GetBool("config_sub"))
+            if (!ObscuredPrefs.GetBool("wasSub") && Camera.main.GetComponent<UIManager>() && Camera.main.GetComponent<UIManager>().loadingScreen.activeSelf && ObscuredPrefs.GetBool("config_sub"))
             {
                 Camera.main.GetComponent<UIManager>().ShowSubscriptionScreen(product.metadata.localizedPriceString);
 
@@ -361,7 +362,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
 
         objToHide.SetActive(false);
 
-        Camera.main.SendMessage("OnPurchaseFinished");
+        Camera.main.SendMessage("OnPurchaseFinished", SendMessageOptions.DontRequireReceiver);
     }
 
 

@@ -13,7 +13,7 @@ namespace Host
     {
         public const string Help =
             "frames N | seconds S | mouse down|up|move [X Y] | click [X Y] | key down|up|press NAME | " +
-            "call OBJECT COMPONENT METHOD [ARG] | collide A B | trigger A B | untrigger A B | visible A | " +
+            "call OBJECT COMPONENT METHOD [ARG] | set OBJECT COMPONENT FIELD VALUE | move OBJECT X Y [Z] | collide A B | trigger A B | untrigger A B | visible A | " +
             "pause true|false | load SCENE | show OBJECT | list | pref get KEY | pref set KEY VALUE | quit";
 
         public static string Execute(string line)
@@ -29,6 +29,12 @@ namespace Host
                     case "click": Mouse(new[] { "mouse", "down" }.Concat(a.Skip(1)).ToArray()); EngineHost.Frame(); Mouse(new[] { "mouse", "up" }); EngineHost.Frame(); return "ok";
                     case "key": return Key(a);
                     case "call": return Call(Obj(a[1]), a[2], a[3], a.Length > 4 ? string.Join(" ", a.Skip(4)) : null);
+                    case "set":
+                        var comp = Comp(Obj(a[1]), a[2]);
+                        FieldInfo field = comp.GetType().GetField(a[3]) ?? throw new HostError("no field '" + a[3] + "' on " + a[2]);
+                        field.SetValue(comp, Convert.ChangeType(string.Join(" ", a.Skip(4)), field.FieldType, CultureInfo.InvariantCulture));
+                        return "ok";
+                    case "move": Obj(a[1]).transform.position = new Vector3(F(a[2]), F(a[3]), a.Length > 4 ? F(a[4]) : 0); return "ok";
                     case "collide": return Contact(Obj(a[1]), Obj(a[2]), "Collision");
                     case "trigger": return Contact(Obj(a[1]), Obj(a[2]), "TriggerEnter");
                     case "untrigger": return Contact(Obj(a[1]), Obj(a[2]), "TriggerExit");
@@ -45,6 +51,7 @@ namespace Host
                 return "error: unknown command '" + a[0] + "' (" + Help + ")";
             }
             catch (HostError e) { return "error: " + e.Message; }
+            catch (TargetInvocationException e) { return "error: " + e.InnerException; }
             catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) { return "error: bad arguments (" + Help + ")"; }
         }
 

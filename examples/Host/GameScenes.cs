@@ -103,12 +103,12 @@ namespace Host
 
         static GameObject Prefab(string name, params Type[] components)
         {
-            return EngineHost.RegisterPrefab("Scene/" + name, () => { var g = Build.Obj(name, null, components); Build.Obj("Child", g.transform, typeof(TextMesh), typeof(MeshRenderer)); return g; });
+            return EngineHost.RegisterPrefab("Scene/" + name, () => { var g = Build.Obj(name, null, components); g.AddComponent<TextMesh>(); g.AddComponent<MeshRenderer>(); Build.Obj("Child", g.transform); return g; });
         }
 
         static void BuildGamePlay()
         {
-            var cam = Build.Obj("Main Camera", null, typeof(Camera), typeof(AudioListener), typeof(UIManager), typeof(LevelManager), typeof(PostEffect), typeof(SuperBlur.mYSuperBlur),
+            var cam = Build.Obj("MainCamera", null, typeof(Camera), typeof(AudioListener), typeof(UIManager), typeof(LevelManager), typeof(PostEffect), typeof(SuperBlur.mYSuperBlur),
                 typeof(CameraManager), typeof(FadeObject), typeof(VideoPlayer), typeof(NativeShare), typeof(GiftManager), typeof(SocialManager), typeof(Fireworks));
             cam.tag = "MainCamera";
             cam.GetComponent<Camera>().orthographic = true;
@@ -183,9 +183,9 @@ namespace Host
             var n0 = new string[0];
             terrain.packets = new[]
             {
-                Packet("PacketStart", (TerrainType.Ice, new[] { "StartFlag" }), (TerrainType.Stone, new[] { "Gem" }), (TerrainType.Plain, n0)),
-                Packet("PacketHazards", (TerrainType.Spikes, n0), (TerrainType.Danger, n0), (TerrainType.Avalanche, n0)),
-                Packet("PacketVolcano", (TerrainType.Volcano, n0), (TerrainType.Ice, new[] { "Cave" }), (TerrainType.Stone, n0)),
+                Packet("PacketStart", (TerrainType.Ice, new[] { "StartFlag" }), (TerrainType.Avalanche, n0), (TerrainType.Spikes, n0)),
+                Packet("PacketHazards", (TerrainType.Stone, new[] { "Gem" }), (TerrainType.Danger, n0), (TerrainType.Volcano, n0)),
+                Packet("PacketCave", (TerrainType.Plain, n0), (TerrainType.Ice, new[] { "Cave" }), (TerrainType.Stone, n0)),
                 Packet("PacketFinish", (TerrainType.Stone, n0), (TerrainType.Ice, new[] { "FinishFlag" })),
             };
 
@@ -205,7 +205,11 @@ namespace Host
             var trigger = Build.Obj("HammerTrigger", c.hammer.transform, typeof(CircleCollider2D)).GetComponent<CircleCollider2D>();
             trigger.isTrigger = true;
             c.hammer.GetComponent<Hammer>().trigger = trigger;
-            c.body = Build.Obj("Body", root.transform, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(DistanceJoint2D), typeof(Body));
+            // The body orbits the hammer in flight as the hammer orbits the body in a hit, so it carries a Hammer with its own trigger too.
+            c.body = Build.Obj("Body", root.transform, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(CircleCollider2D), typeof(DistanceJoint2D), typeof(Body), typeof(Hammer));
+            var bodyTrigger = Build.Obj("BodyTrigger", c.body.transform, typeof(CircleCollider2D)).GetComponent<CircleCollider2D>();
+            bodyTrigger.isTrigger = true;
+            c.body.GetComponent<Hammer>().trigger = bodyTrigger;
             c.body.transform.position = new Vector3(1, 1, 0);
             c.body.GetComponent<BoxCollider2D>().isTrigger = true;
             c.body.GetComponent<DistanceJoint2D>().connectedBody = c.hammer.GetComponent<Rigidbody2D>();
@@ -214,27 +218,6 @@ namespace Host
             c.trace = Build.Obj("Trace", root.transform, typeof(MeshRenderer), typeof(MeshFilter), typeof(Trace)).GetComponent<Trace>();
             c.trace.circle = c.hammer;
             return c;
-        }
-
-        static void BuildSelector()
-        {
-            var cam = Build.Obj("Main Camera", null, typeof(Camera), typeof(AudioListener));
-            cam.tag = "MainCamera";
-            cam.transform.position = new Vector3(0, 1, -6);
-            var canvas = Build.UI("Canvas", null, typeof(Canvas)).transform;
-            var pickerObj = Build.Obj("CharacterPicker", null, typeof(AudioSource), typeof(AudioSource), typeof(CharacterPicker), typeof(ButtonHandlersSelector));
-            var picker = pickerObj.GetComponent<CharacterPicker>();
-            picker.buttonPrev = Build.Placeholder("buttonPrev", canvas).GetComponent<Button>();
-            picker.buttonNext = Build.Placeholder("buttonNext", canvas).GetComponent<Button>();
-            picker.coinText = Build.Text("coinText", canvas);
-            picker.wheelTitle = Build.Text("wheelTitle", canvas);
-            picker.achText = Build.Text("achText", canvas);
-            picker.wheelsTitles = new[] { "Classic", "Legends" };
-            picker.progressBar = Build.UI("progressBar", canvas, typeof(Image));
-            ((RectTransform)picker.progressBar.transform).sizeDelta = new Vector2(300, 30);
-            Build.Text("value", Build.UI("fill", picker.progressBar.transform, typeof(Image)).transform);
-            Build.FillNullFields(picker, canvas);
-            picker.busyPanel.SetActive(false);
         }
     }
 }

@@ -13,6 +13,7 @@ namespace Host
             Register("CharSelectorScene", BuildSelector);
             RegisterCarParking();
             RegisterTools();
+            RegisterAds();
         }
 
         static void Register(string name, System.Action build)
@@ -22,5 +23,6 @@ namespace Host
 
         static partial void RegisterCarParking();
         static partial void RegisterTools();
+        static partial void RegisterAds();
     }
 }

@@ -179,7 +179,7 @@ namespace UnityEngine
             Engine.objects.Clear(); Engine.coroutines.Clear(); Engine.invokes.Clear(); Engine.pendingDestroy.Clear(); Engine.asyncOps.Clear();
             Engine.scenes.Clear(); Engine.resources.Clear(); Engine.activeScene = -1; Engine.pendingLoad = -1; Engine.pendingOp = null; Engine.levelLoadTime = 0; Engine.buildingPrefab = Engine.deferring = false;
             PlayerPrefs.DeleteAll(); Log.Clear(); Time.Reset(); Input.Reset(); Random.Reseed(); Application.Reset(); Screen.Reset(); SceneManagement.SceneManager.ClearEvents();
-            Debug.unityLogger.logEnabled = true; QuitRequested = false; Rethrow = false;
+            Debug.unityLogger.logEnabled = true; QuitRequested = false; Rethrow = false; AudioListener.volume = 1;
         }
     }
 
