@@ -146,7 +146,7 @@ public partial class CharacterPicker : MonoBehaviour
             rotateToChar -= totalChars[1];
 
 
-        wheels[activeWheel].transform.Rotate(new Vector3(0, Mathf.PI * 2 / totalChars[activeWheel] * 180/Mathf.PI * rotateToChar, 0));
+        wheels[activeWheel].transform.Rotate(new Vector3(0, Mathf.PI * 2 / wheels[activeWheel].transform.childCount * 180/Mathf.PI * rotateToChar, 0));
 
         dragCoef = 0.9f;
 
@@ -432,7 +432,7 @@ public partial class CharacterPicker : MonoBehaviour
 
         }
 
-        float angleStep = Mathf.PI * 2 / totalChars[activeWheel] * 180 / Mathf.PI;
+        float angleStep = Mathf.PI * 2 / wheels[activeWheel].transform.childCount * 180 / Mathf.PI;
         // Remainder of the wheel angle within one slot, used to snap to the nearest slot.
         float closestAngle = wheels[activeWheel].transform.eulerAngles.y % angleStep;
 
@@ -577,7 +577,7 @@ public partial class CharacterPicker : MonoBehaviour
         if (wheels[activeWheel] != null)
         {
             // Uses the saved global index directly as the slot count on the active wheel.
-            wheels[activeWheel].transform.eulerAngles = new Vector3(0, Mathf.PI * 2 / totalChars[activeWheel] * 180 / Mathf.PI * ObscuredPrefs.GetInt("currentCharacter"), 0);
+            wheels[activeWheel].transform.eulerAngles = new Vector3(0, Mathf.PI * 2 / wheels[activeWheel].transform.childCount * 180 / Mathf.PI * ObscuredPrefs.GetInt("currentCharacter"), 0);
         }
 
         int rvUsersCount = ObscuredPrefs.GetBool("config_RVUsers") ? RVChars.Length : 0;

@@ -31,8 +31,11 @@ namespace Host
                     case "call": return Call(Obj(a[1]), a[2], a[3], a.Length > 4 ? string.Join(" ", a.Skip(4)) : null);
                     case "set":
                         var comp = Comp(Obj(a[1]), a[2]);
-                        FieldInfo field = comp.GetType().GetField(a[3]) ?? throw new HostError("no field '" + a[3] + "' on " + a[2]);
-                        field.SetValue(comp, Convert.ChangeType(string.Join(" ", a.Skip(4)), field.FieldType, CultureInfo.InvariantCulture));
+                        FieldInfo field = comp.GetType().GetField(a[3]);
+                        PropertyInfo property = comp.GetType().GetProperty(a[3]);
+                        Type type = field?.FieldType ?? property?.PropertyType ?? throw new HostError("no field '" + a[3] + "' on " + a[2]);
+                        object value = Convert.ChangeType(string.Join(" ", a.Skip(4)), type, CultureInfo.InvariantCulture);
+                        if (field != null) field.SetValue(comp, value); else property.SetValue(comp, value);
                         return "ok";
                     case "move": Obj(a[1]).transform.position = new Vector3(F(a[2]), F(a[3]), a.Length > 4 ? F(a[4]) : 0); return "ok";
                     case "collide": return Contact(Obj(a[1]), Obj(a[2]), "Collision");

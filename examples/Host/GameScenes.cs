@@ -125,6 +125,7 @@ namespace Host
 
             var canvas = Build.UI("Canvas", null, typeof(Canvas)).transform;
             var ui = cam.GetComponent<UIManager>();
+            cam.GetComponent<FadeObject>().target = canvas.gameObject;
             var level = cam.GetComponent<LevelManager>();
             ui.panelStart = Build.UI("panelStart", canvas, typeof(Image), typeof(ButtonsAnimator));
             foreach (var n in new[] { "buttonMode", "buttonInsta", "buttonFacebook" })
