@@ -233,7 +233,7 @@ public partial class CharacterPicker : MonoBehaviour
 
         buttonUnlockChar.GetComponent<Button>().interactable = ObscuredPrefs.GetInt("gems") >= 400 || index > 11;
 
-        buttonUnlockChar.GetComponentInChildren<Text>(true).text = (index <= 11 ? "" + 400 : "VIP");
+        buttonUnlockChar.GetComponentInChildren<Text>().text = (index <= 11 ? "" + 400 : "VIP");
     }
 
     void HideCharacter(GameObject character)

@@ -198,7 +198,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
         }
         else
         {
-            if (!ObscuredPrefs.GetBool("wasSub") && Camera.main.GetComponent<UIManager>() && Camera.main.GetComponent<UIManager>().loadingScreen.activeSelf && ObscuredPrefs.GetBool("config_sub"))
+            if (!ObscuredPrefs.GetBool("wasSub") && Camera.main.GetComponent<UIManager>().loadingScreen.activeSelf && ObscuredPrefs.GetBool("config_sub"))
             {
                 Camera.main.GetComponent<UIManager>().ShowSubscriptionScreen(product.metadata.localizedPriceString);
 
@@ -362,7 +362,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
 
         objToHide.SetActive(false);
 
-        Camera.main.SendMessage("OnPurchaseFinished", SendMessageOptions.DontRequireReceiver);
+        Camera.main.SendMessage("OnPurchaseFinished");
     }
 
 

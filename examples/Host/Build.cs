@@ -25,10 +25,10 @@ namespace Host
             return go;
         }
 
-        /// <summary>A blank placeholder UI button: Image and Button, with a child "Label" holding Text, Image and ButtonAvailSwitcher.</summary>
+        /// <summary>A blank placeholder UI button: Image, Text and Button, with a child "Label" holding Text, Image and ButtonAvailSwitcher.</summary>
         public static GameObject Placeholder(string name, Transform parent)
         {
-            var go = UI(name, parent, typeof(Image), typeof(Button));
+            var go = UI(name, parent, typeof(Image), typeof(Text), typeof(Button));
             var label = UI("Label", go.transform, typeof(Image), typeof(Text), typeof(ButtonAvailSwitcher));
             var sw = label.GetComponent<ButtonAvailSwitcher>();
             sw.activeSprite = sw.activeSpriteHover = sw.passiveSprite = sw.passiveSpriteHover = BlankSprite();

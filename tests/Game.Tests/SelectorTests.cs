@@ -49,10 +49,11 @@ public class SelectorTests
         var wheels = O("CharacterPicker").transform;
         Assert.Equal(new[] { 12, 7 }, new[] { wheels.GetChild(0).childCount, wheels.GetChild(1).childCount });
         Assert.Equal((0.2f, 1f, 1f), (Red("CharModel1"), Red("CharModel3"), Red("CharModel0")));
-        Assert.False(O("CharModel3(Clone)/Axe").activeSelf || O("CharModel3(Clone)/Handle").activeSelf);
+        var model = O("CharModel3(Clone)").GetComponent<CharacterModel>();
+        Assert.False(model.axe.activeSelf || model.handle.activeSelf);
         Assert.Equal(3, Pref("buyCharIndex"));
         Assert.Equal(1.3f, O("CharModel3(Clone)").transform.localScale.x, 3);
-        Assert.Equal(("70", "+30", 1), (Text("Canvas/coinText"), Text("Canvas/buttonRewardedAd/Label"), Pref("ach5")));
+        Assert.Equal(("70", "+30", 1), (Text("Canvas/coinText"), Text("Canvas/buttonRewardedAd"), Pref("ach5")));
 
         Run("call CharacterPicker CharacterPicker OnNext");
         Run("frames 40");
@@ -80,7 +81,7 @@ public class SelectorTests
         Assert.Equal((1.3f, 1f), (O($"CharModel{sel}(Clone)").transform.localScale.x, O("CharModel0(Clone)").transform.localScale.x));
         Assert.True(Active("buttonUnlockChar") && Active("buttonRoulette"));
         Assert.False(Active("buttonChoose") || O("Canvas/buttonUnlockChar").GetComponent<Button>().interactable);
-        Assert.Equal("400", Text("Canvas/buttonUnlockChar/Label"));
+        Assert.Equal("400", Text("Canvas/buttonUnlockChar"));
     }
 
     [Fact]
@@ -98,12 +99,11 @@ public class SelectorTests
         Assert.Equal((399, false, 0.2f), (Pref("gems"), Char(4), Red("CharModel4")));
 
         Load(13, gems: 450, sub: true);
-        Assert.Equal("VIP", Text("Canvas/buttonUnlockChar/Label"));
+        Assert.Equal("VIP", Text("Canvas/buttonUnlockChar"));
         Run("call CharacterPicker CharacterPicker BuyForGems");
         Run("frames 1");
-        Assert.True(GlobalManager.showSub);
         Assert.Equal((450, false), (Pref("gems"), Char(13)));
-        Assert.NotNull(EngineHost.FindAny("Terrain"));
+        Assert.True(O("Canvas/panelSubscription").activeSelf); // back in GamePlayScene, which shows it for showSub
     }
 
     [Fact]
