@@ -19,7 +19,7 @@ public class inhouse_system : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-        // ad_shown is reset whenever the stored day of year differs from today's.
+        // InHouseAd_shown is reset whenever the stored day of year differs from today's.
         if (System.DateTime.Now.DayOfYear != PlayerPrefs.GetInt("day_seen"))
         {
             PlayerPrefs.SetInt("InHouseAd_shown", 0);
