@@ -21,6 +21,7 @@ public class LevelManager : MonoBehaviour
 
     int score;
     float startHeight;
+    FinishFlag finish;
 
     void Start()
     {
@@ -80,7 +81,8 @@ public class LevelManager : MonoBehaviour
             scoreText.text = "" + score;
         }
 
-        FinishFlag finish = FindObjectOfType<FinishFlag>();
+        if (ObscuredPrefs.GetBool("levelMode") && finish == null)
+            finish = FindObjectOfType<FinishFlag>();
         if (ObscuredPrefs.GetBool("levelMode") && finish != null)
         {
             float way = finish.transform.position.y - startHeight;

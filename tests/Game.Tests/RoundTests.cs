@@ -141,8 +141,12 @@ public class RoundTests
     {
         Start();
         Swing();
+        Run("move Body 0 70");
+        EngineHost.RunFrames(3);
+        Assert.InRange(Camera.GetComponent<UIManager>().progressBar.GetComponent<ProgressBar>().progress, 0.1f, 0.9f);
         Run("move Body 0 100");
         EngineHost.RunFrames(3);
+        Assert.Equal(1f, Camera.GetComponent<UIManager>().progressBar.GetComponent<ProgressBar>().progress);
         Run("trigger Body FinishFlag(Clone)");
         Assert.Equal(State.Won, Climber.state);
         EngineHost.RunSeconds(2.1f);
