@@ -7,13 +7,13 @@ namespace UnityEngine
     // Stand-in only: runs service answers (store, restore) from the next engine frame, as the native side would.
     public static class StandInLater
     {
-        class Ticker : Component { protected internal override void EngineTick(float dt) => Flush(); }
-        static readonly Queue<Action> queue = new Queue<Action>();
+        class Ticker : Component { protected internal override void EngineTick(float dt) => Flush(Time.frameCount); }
+        static readonly Queue<(Action act, int frame)> queue = new Queue<(Action, int)>();
         static Ticker ticker;
 
         public static void Run(Action a)
         {
-            queue.Enqueue(a);
+            queue.Enqueue((a, Time.frameCount));
             if (ticker == null)
             {
                 var go = new GameObject("~StandInServices");
@@ -22,12 +22,14 @@ namespace UnityEngine
             }
         }
 
-        // Runs what is waiting now (tests that run no frames).
-        public static void Flush()
+        // Runs what is waiting now (tests that run no frames); the engine's tick runs only what an earlier frame queued.
+        public static void Flush() => Flush(int.MaxValue);
+
+        static void Flush(int beforeFrame)
         {
-            for (int n = queue.Count; n > 0 && queue.Count > 0; n--)
+            for (int n = queue.Count; n > 0 && queue.Count > 0 && queue.Peek().frame < beforeFrame; n--)
             {
-                var a = queue.Dequeue();
+                var a = queue.Dequeue().act;
                 try { a(); } catch (Exception e) { Debug.LogError(e.ToString()); }
             }
         }

@@ -196,6 +196,7 @@ public class LaunchAndMenuTests
     public void D3_SubscriptionScreen_FromStoreAndFromSettingsFlag()
     {
         LoadReturning();
+        EngineHost.Frame();
         UI.ShowSubscriptionScreen("$4.99");
         Assert.Equal("3 days free trial then $4.99/ week", UI.panelSubscription.GetComponent<SubscriptionPan>().buttonText.text);
         Run("call MainCamera UIManager OnCloseSub");

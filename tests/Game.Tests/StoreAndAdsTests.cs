@@ -20,7 +20,7 @@ public class StoreAndAdsTests
         TestWorld.Fresh();
         before();
         EngineHost.LoadSceneNow("GamePlayScene");
-        EngineHost.Frame();
+        EngineHost.RunFrames(2);
     }
 
     [Fact]
@@ -33,7 +33,7 @@ public class StoreAndAdsTests
         Assert.False(PanelOpen);
         Assert.Null(GlobalManager.purchaser.GetProductCost(Purchaser.kProductIDNoAds));
 
-        EngineHost.Frame();
+        EngineHost.RunFrames(2);
         Assert.Equal("$0.99", Run("call GlobalManager(Clone) Purchaser GetProductCost " + Purchaser.kProductIDNoAds)[2..]);
         Assert.Null(GlobalManager.purchaser.GetProductCost("unknown.product"));
         var bought = new List<string>();

@@ -17,11 +17,11 @@ public static class TestWorld
         Host.Scenes.RegisterAll();
     }
 
-    /// <summary>Fresh world with the named scene loaded and one frame run.</summary>
+    /// <summary>Fresh world with the named scene loaded and two frames run (the store answers in the second).</summary>
     public static void Load(string scene)
     {
         Fresh();
         EngineHost.LoadSceneNow(scene);
-        EngineHost.Frame();
+        EngineHost.RunFrames(2);
     }
 }
