@@ -81,12 +81,15 @@ public class LevelManager : MonoBehaviour
             scoreText.text = "" + score;
         }
 
-        if (ObscuredPrefs.GetBool("levelMode") && finish == null)
-            finish = FindObjectOfType<FinishFlag>();
-        if (ObscuredPrefs.GetBool("levelMode") && finish != null)
+        if (ObscuredPrefs.GetBool("levelMode"))
         {
-            float way = finish.transform.position.y - startHeight;
-            GetComponent<UIManager>().progressBar.GetComponent<ProgressBar>().SetProgress(Mathf.Clamp01((character.body.transform.position.y - startHeight) / way));
+            if (finish == null)
+                finish = FindObjectOfType<FinishFlag>();
+            if (finish != null)
+            {
+                float way = finish.transform.position.y - startHeight;
+                GetComponent<UIManager>().progressBar.GetComponent<ProgressBar>().SetProgress(Mathf.Clamp01((character.body.transform.position.y - startHeight) / way));
+            }
         }
     }
 
