@@ -12,8 +12,4 @@ public class Body : MonoBehaviour {
             HitVolcano(collider.gameObject);
         }
     }
-
-    void OnCollisionEnter2D (Collision2D collision) {
-        GetComponentInParent<Character>().BodyLands();
-    }
 }

@@ -16,6 +16,8 @@ public partial class Character : MonoBehaviour
     /// </summary>
     void Start()
     {
+        // The chosen character's model, from the resource names the selector's wheels use.
+        model = ((GameObject)Instantiate(Resources.Load("CharModel" + CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("currentCharacter")), body.transform)).GetComponent<CharacterModel>();
         armLeft = model.armLeft;
         armRight =model.armRight;
         handle = model.handle;
@@ -26,6 +28,7 @@ public partial class Character : MonoBehaviour
         model.axe.transform.rotation = Quaternion.identity;
         lastActivityTime = DateTime.Now;
         hammer.GetComponent<Hammer>().HitGround += HammerHitsGround;
+        body.GetComponent<Hammer>().HitGround += BodyLands;
         joint = body.GetComponent<DistanceJoint2D>();
         ToDefState();
 
@@ -335,7 +338,7 @@ public partial class Character
     /// <summary>
     /// The flying body touched ground: the climber grips again.
     /// </summary>
-    public void BodyLands()
+    public void BodyLands(Collision2D collision)
     {
         if (state != State.Fly)
             return;

@@ -52,8 +52,9 @@ public partial class CharacterPicker : MonoBehaviour
             if (w==1)
             {
                 // charInWheel starts at the global index of the wheel's first character, so
-                // resource names and unlock indices stay global across wheels.
+                // resource names, unlock indices and places in characters stay global across wheels.
                 charInWheel = totalChars[w-1];
+                while (characters.Count < charInWheel) characters.Add(null);
                 radius = 1;
             }
             if (w == 2)
@@ -66,7 +67,7 @@ public partial class CharacterPicker : MonoBehaviour
             int total = totalChars[w];
             
             // Without the subscription flag the first wheel drops its last 3 slots, so those
-            // models are never created and characters holds fewer entries.
+            // models are never created and their places in characters stay empty.
             if(!ObscuredPrefs.GetBool("config_sub"))
                 if(w==0)
                     total -= 3;
@@ -120,10 +121,10 @@ public partial class CharacterPicker : MonoBehaviour
 
         activeWheel = 0;
         // Picks the wheel holding the saved character by comparing against cumulative counts; with
-        // counts 15 and 7, index 16 lands on wheel 1.
-        if(currentChar>totalChars[0])
+        // counts 15 and 7, index 15 lands on wheel 1.
+        if(currentChar>=totalChars[0])
             activeWheel++;
-        if (currentChar > totalChars[0] + totalChars[1])
+        if (currentChar >= totalChars[0] + totalChars[1])
             activeWheel++;
 
         if (activeWheel == 0)
@@ -131,8 +132,7 @@ public partial class CharacterPicker : MonoBehaviour
         else if (activeWheel == wheels.Length - 1)
             buttonNext.interactable = false;
 
-        // Indexes characters by the saved global index, so it must be below characters.Count; a
-        // trimmed first wheel shifts later entries.
+        // Indexes characters by the saved global index, which is each model's place in the list.
         SelectCharacter(characters[ currentChar]);
 
         Camera.main.transform.position += Vector3.right * (wheels[activeWheel].transform.position.x - Camera.main.transform.position.x);
@@ -324,12 +324,9 @@ public partial class CharacterPicker : MonoBehaviour
         if(progressBar.activeSelf)
         {
             int counter = totalChars[0];
-            if (!ObscuredPrefs.GetBool("config_sub"))
-                counter -= 3;
 
             
-            // Maps a global index to an achievement slot by subtracting the first wheel's shown
-            // size, trimmed by 3 without the subscription flag to match Awake.
+            // Maps a global index to an achievement slot by subtracting the first wheel's size.
             int currentChar = charIndex - counter;
 
             int current = ObscuredPrefs.GetInt("ach" + currentChar);
@@ -535,9 +532,9 @@ public partial class CharacterPicker : MonoBehaviour
         if (productId!=null)
         {
             int index = 999;
-            // Reads a single digit after the product prefix, so only indices 0–9 can be parsed;
-            // the range check also rejects 0 and the 999 default is overwritten by TryParse.
-            int.TryParse(productId.Substring(Purchaser.kProductIDChar.Length, 1), out index);
+            // Reads the number after the product prefix; the range check also rejects 0 and the
+            // 999 default is overwritten by TryParse.
+            int.TryParse(productId.Substring(Purchaser.kProductIDChar.Length), out index);
 
             Debug.Log("charIndex???? " + index);
 
@@ -576,8 +573,8 @@ public partial class CharacterPicker : MonoBehaviour
         buttonBack.SetActive(true);
         if (wheels[activeWheel] != null)
         {
-            // Uses the saved global index directly as the slot count on the active wheel.
-            wheels[activeWheel].transform.eulerAngles = new Vector3(0, Mathf.PI * 2 / wheels[activeWheel].transform.childCount * 180 / Mathf.PI * ObscuredPrefs.GetInt("currentCharacter"), 0);
+            // Turns to the saved character's position within the active wheel, as Awake does.
+            wheels[activeWheel].transform.eulerAngles = new Vector3(0, Mathf.PI * 2 / wheels[activeWheel].transform.childCount * 180 / Mathf.PI * (ObscuredPrefs.GetInt("currentCharacter") - (activeWheel > 0 ? totalChars[0] : 0)), 0);
         }
 
         int rvUsersCount = ObscuredPrefs.GetBool("config_RVUsers") ? RVChars.Length : 0;
@@ -716,8 +713,8 @@ public partial class CharacterPicker : MonoBehaviour
 
 
         GlobalManager.purchaser.objToHide = busyPanel;
-        GlobalManager.purchaser.BuyChar(ObscuredPrefs.GetInt("buyCharIndex"));
         busyPanel.SetActive(true);
+        GlobalManager.purchaser.BuyChar(ObscuredPrefs.GetInt("buyCharIndex"));
     }
 
     public void OnRewardedAd()

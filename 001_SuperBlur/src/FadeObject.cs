@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Fades the target's images and texts out once; the next activity shows them again.
+/// Fades the target's images and texts out once; they stay hidden.
 /// </summary>
 public class FadeObject : MonoBehaviour
 {

@@ -326,11 +326,6 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
         }
 
 
-        if (BoughtEvent != null)
-        {
-            BoughtEvent(args.purchasedProduct.definition.id);
-        }
-
         // Return a flag indicating whether this product has completely been received, or if the application needs 
         // to be reminded of this purchase at next app launch. Is useful when saving purchased products to the cloud, and when that save is delayed.
         return PurchaseProcessingResult.Complete;

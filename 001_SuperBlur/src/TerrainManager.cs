@@ -389,17 +389,20 @@ public partial class TerrainManager
 	int packetsFed;
 
 	/// <summary>
-	/// The scene's own pieces under this object start the terrain; packets join on top of them.
+	/// The scene's own pieces under this object start the terrain; packets join on top of them,
+	/// in level mode all at once, as the level is finite.
 	/// </summary>
 	private void Start()
 	{
 		foreach (var piece in GetComponentsInChildren<TerrainPiece>(true))
 			AddTerrainPiece(piece);
+		while (ObscuredPrefs.GetBool("levelMode") && packetsFed < packets.Length)
+			AddTerrainPacket(Instantiate(packets[packetsFed++]));
 	}
 
 	/// <summary>
 	/// Feeds packets in order while the last piece is less than a screen above the camera (level
-	/// mode stops after the last packet), and shows pieces as they come near.
+	/// mode has laid them all in Start), and shows pieces as they come near.
 	/// </summary>
 	private void Update()
 	{

@@ -58,7 +58,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B2_HammerGrips_ClimberSwingsAndLands_ScoreIsHighestHeight_CameraFollows()
+    public void B2_HammerGrips_ClimberSwingsAndLandsThroughBodysHammer_ScoreIsHighestHeight_CameraFollows()
     {
         Start();
         ObscuredPrefs.SetInt("currentCharacter", 0);
@@ -70,6 +70,7 @@ public class RoundTests
         Run("move Body 0.5 12.7");
         Run("collide Body Piece2Spikes");
         Assert.Equal(State.Idle, Climber.state);
+        Assert.DoesNotContain(EngineHost.Log, l => l.Contains("Exception"));
         Assert.Equal(new Vector3(0.5f, 12.7f, 0), Climber.lastPosition);
         EngineHost.Frame();
         Assert.Equal(12, ObscuredPrefs.GetInt("score"));
@@ -141,9 +142,9 @@ public class RoundTests
     {
         Start();
         Swing();
-        Run("move Body 0 70");
+        Run("move Body 0 40");
         EngineHost.RunFrames(3);
-        Assert.InRange(Camera.GetComponent<UIManager>().progressBar.GetComponent<ProgressBar>().progress, 0.1f, 0.9f);
+        Assert.InRange(Camera.GetComponent<UIManager>().progressBar.GetComponent<ProgressBar>().progress, 0.3f, 0.6f);
         Run("move Body 0 100");
         EngineHost.RunFrames(3);
         Assert.Equal(1f, Camera.GetComponent<UIManager>().progressBar.GetComponent<ProgressBar>().progress);

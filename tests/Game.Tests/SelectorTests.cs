@@ -113,7 +113,7 @@ public class SelectorTests
         Drag(-100);
         int sel = Pref("buyCharIndex");
         Run("call CharacterPicker CharacterPicker OnChooseChar");
-        Run("frames 1");
+        Run("frames 2");
         Assert.Equal(sel, Pref("currentCharacter"));
         Assert.NotNull(EngineHost.FindAny($"Character/Body/CharModel{sel}(Clone)"));
         var c = O("Character").GetComponent<Character>();
@@ -124,21 +124,41 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C5_BuyWithMoney_UnpaidClosesBusyPanel_GrantedUnlocks()
+    public void C4_SecondWheel_SavedCharacterInFront_ChosenOneClimbs()
     {
-        Load(5);
+        Load(15, chars: new string('1', 16) + new string('0', 19));
+        Run("frames 30");
+        Assert.Equal((15, "Legends", true, false), (Pref("buyCharIndex"), Text("Canvas/wheelTitle"), Active("buttonChoose"), Active("progressBar")));
+        Run("call CharacterPicker CharacterPicker OnChooseChar");
+        Run("frames 2");
+        Assert.Equal(15, Pref("currentCharacter"));
+        Assert.NotNull(EngineHost.FindAny("Character/Body/CharModel15(Clone)"));
+
+        Load(16);
+        Run("frames 30");
+        Assert.Equal((16, "0/5"), (Pref("buyCharIndex"), Text("Canvas/progressBar/fill/value")));
+        Assert.Equal(-1f, O("CharModel16(Clone)").transform.position.z, 2);
+    }
+
+    [Fact]
+    public void C5_BuyWithMoney_UnpaidClosesBusyPanel_GrantedUnlocksItsWholeNumberOnce()
+    {
+        Load(12, sub: true);
+        Run("call CharacterPicker CharacterPicker OnBuyCharacter");
+        Assert.False(Active("busyPanel")); // the store is not up yet
         Run("frames 1");
         Run("call CharacterPicker CharacterPicker OnBuyCharacter");
         Assert.True(Active("busyPanel"));
         Run("frames 2");
-        Assert.False(Active("busyPanel") || Char(5));
-        Assert.Contains(EngineHost.Log, l => l.Contains("char5 asked: declined"));
+        Assert.False(Active("busyPanel") || Char(12));
+        Assert.Contains(EngineHost.Log, l => l.Contains("char12 asked: declined"));
 
         Run("call CharacterPicker CharacterPicker OnBuyCharacter");
-        StandInStore.GrantPurchase(Purchaser.kProductIDChar + 5);
-        Assert.True(Char(5) && Active("buttonChoose"));
+        StandInStore.GrantPurchase(Purchaser.kProductIDChar + 12);
+        Assert.True(Char(12) && Active("buttonChoose") && !Char(1));
+        Assert.Single(EngineHost.Log, l => l.Contains("purchase successful"));
         Assert.False(Active("busyPanel"));
-        Assert.Equal(5, Pref("currentCharacter"));
+        Assert.Equal(12, Pref("currentCharacter"));
     }
 
     [Fact]
