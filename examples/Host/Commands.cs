@@ -30,7 +30,7 @@ namespace Host
                     case "key": return Key(a);
                     case "call": return Call(Obj(a[1]), a[2], a[3], a.Length > 4 ? string.Join(" ", a.Skip(4)) : null);
                     case "set":
-                        var comp = Comp(Obj(a[1]), a[2]);
+                        var comp = Open(Comp(Obj(a[1]), a[2]), a[3]);
                         FieldInfo field = comp.GetType().GetField(a[3]);
                         PropertyInfo property = comp.GetType().GetProperty(a[3]);
                         Type type = field?.FieldType ?? property?.PropertyType ?? throw new HostError("no field '" + a[3] + "' on " + a[2]);
@@ -55,7 +55,7 @@ namespace Host
             }
             catch (HostError e) { return "error: " + e.Message; }
             catch (TargetInvocationException e) { return "error: " + e.InnerException; }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) { return "error: bad arguments (" + Help + ")"; }
+            catch (SystemException) { return "error: bad arguments (" + Help + ")"; }
         }
 
         class HostError : Exception { public HostError(string m) : base(m) { } }
@@ -93,11 +93,14 @@ namespace Host
             return c;
         }
 
+        /// <summary>The pay bridge's purchase check stays in force: nobody types the Java side's answers or the review-package and bought flags.</summary>
+        static Component Open(Component c, string member) => c is LorbetraPay && (member.StartsWith("javaToU3d_") || member == "isShenHeBao" || member == "isBuy") ? throw new HostError("'" + member + "' is the pay SDK's to set, not typed") : c;
+
         /// <summary>Calls a method as an Inspector-wired button would; ARG is an int, a float, an object name, or a string.</summary>
         public static string Call(GameObject go, string type, string method, string arg)
         {
-            Component c = Comp(go, type);
-            MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            Component c = Open(Comp(go, type), method);
+            MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))
                 ?? c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().All(p => p.IsOptional));
             if (m == null) throw new HostError("no method '" + method + "' on " + type);
@@ -119,6 +122,7 @@ namespace Host
 
         static string Contact(GameObject a, GameObject b, string kind)
         {
+            EngineHost.RunStarts();
             bool twoD = a.GetComponent<Collider2D>() != null || b.GetComponent<Collider2D>() != null;
             Deliver(a, b, kind, twoD);
             Deliver(b, a, kind, twoD);
@@ -131,7 +135,7 @@ namespace Host
             {
                 Collider2D mine = self.GetComponent<Collider2D>(), theirs = other.GetComponent<Collider2D>();
                 if (kind == "Collision")
-                    self.SendEngineMessage("OnCollisionEnter2D", new Collision2D { collider = theirs, otherCollider = mine, gameObject = other, rigidbody = other.GetComponent<Rigidbody2D>() });
+                    self.SendEngineMessage("OnCollisionEnter2D", new Collision2D { collider = Solid(other), otherCollider = Solid(self), gameObject = other, rigidbody = other.GetComponent<Rigidbody2D>() });
                 else
                     self.SendEngineMessage("On" + kind + "2D", theirs);
             }
@@ -140,6 +144,9 @@ namespace Host
             else
                 self.SendEngineMessage("On" + kind, other.GetComponent<Collider>());
         }
+
+        /// <summary>The collider a contact touches, as physics reports it: the first Collider2D that is not a trigger.</summary>
+        static Collider2D Solid(GameObject g) => g.GetComponents<Collider2D>().FirstOrDefault(c => !c.isTrigger) ?? g.GetComponent<Collider2D>();
 
         static string Show(GameObject go)
         {
@@ -181,9 +188,10 @@ namespace Host
         static string Pref(string[] a)
         {
             if (a[1] == "get")
-                return a[2] + " = " + (PlayerPrefs.HasKey(a[2]) ? PlayerPrefs.GetString(a[2], null) ?? PlayerPrefs.GetInt(a[2]).ToString() : "(unset)");
+                return a[2] + " = " + (PlayerPrefs.HasKey(a[2]) ? PlayerPrefs.GetString(a[2], null) ?? (float.IsNaN(PlayerPrefs.GetFloat(a[2], float.NaN)) ? PlayerPrefs.GetInt(a[2]).ToString() : PlayerPrefs.GetFloat(a[2]).ToString(CultureInfo.InvariantCulture)) : "(unset)");
             string v = string.Join(" ", a.Skip(3));
-            if (int.TryParse(v, out int i)) PlayerPrefs.SetInt(a[2], i);
+            if (v.Length > 1 && v[0] == '"' && v[^1] == '"') PlayerPrefs.SetString(a[2], v.Substring(1, v.Length - 2));
+            else if (int.TryParse(v, out int i)) PlayerPrefs.SetInt(a[2], i);
             else if (float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) PlayerPrefs.SetFloat(a[2], f);
             else PlayerPrefs.SetString(a[2], v);
             return "ok";

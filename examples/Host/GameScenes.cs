@@ -1,6 +1,5 @@
 // GamePlayScene and CharSelectorScene, and the climbing game's resources (blank placeholder art).
 using System;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -131,6 +130,7 @@ namespace Host
             foreach (var n in new[] { "buttonMode", "buttonInsta", "buttonFacebook" })
                 typeof(UIManager).GetField(n).SetValue(ui, Build.Placeholder(n, ui.panelStart.transform));
             var gift = Build.Placeholder("buttonGift", ui.panelStart.transform);
+            UnityEngine.Object.DestroyImmediate(gift.GetComponent<Text>());   // its Text is the child Label's, which SetGiftAvailable hides
             gift.AddComponent<EventTrigger>();
             var giftButton = gift.AddComponent<GiftButton>();
             giftButton.iconGiftSmall = Build.UI("iconGiftSmall", gift.transform, typeof(Image));
@@ -214,8 +214,6 @@ namespace Host
             c.body.transform.position = new Vector3(1, 1, 0);
             c.body.GetComponent<BoxCollider2D>().isTrigger = true;
             c.body.GetComponent<DistanceJoint2D>().connectedBody = c.hammer.GetComponent<Rigidbody2D>();
-            var model = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("CharModel" + ObscuredPrefs.GetInt("currentCharacter")), c.body.transform);
-            c.model = model.GetComponent<CharacterModel>();
             c.trace = Build.Obj("Trace", root.transform, typeof(MeshRenderer), typeof(MeshFilter), typeof(Trace)).GetComponent<Trace>();
             c.trace.circle = c.hammer;
             return c;

@@ -39,6 +39,7 @@ namespace Host
 
             var ad = Build.UI("InHouse", canvas, typeof(Image), typeof(inhouse_system)).GetComponent<inhouse_system>();
             ad.InHouseSystem = ad.gameObject; ad.ad_unit = ad.GetComponent<Image>(); ad.ad_texture = Build.BlankTexture(); ad.ad_name = "climb";
+            btn.GetComponent<Button>().onClick.AddPersistentListener(ad, "click_ad");
             ad.inhouse_link = WriteSampleAds(Path.Combine(Path.GetTempPath(), "tools_scene_ads"));
 
             Build.Obj("LorbetraPay", null, typeof(LorbetraPay));
@@ -66,7 +67,7 @@ namespace Host
             Sprite S(string n) { var s = Build.BlankSprite(); s.name = n; return s; }
             sw.activeSprite = S("active"); sw.activeSpriteHover = S("activeHover"); sw.passiveSprite = S("passive"); sw.passiveSpriteHover = S("passiveHover");
 
-            var cam = Build.Obj("Main Camera", null, typeof(Camera), typeof(PostEffect), typeof(SuperBlur.mYSuperBlur)).GetComponent<SuperBlur.mYSuperBlur>();
+            var cam = Build.Obj("MainCamera", null, typeof(Camera), typeof(PostEffect), typeof(SuperBlur.mYSuperBlur)).GetComponent<SuperBlur.mYSuperBlur>();
             cam.blurMaterial = Build.BlankMaterial(); cam.UIMaterial = Build.BlankMaterial();
             var orbit = Build.Obj("Orbit", null, typeof(CameraAutorotate)).GetComponent<CameraAutorotate>();
             orbit.transform.position = new Vector3(0, 0, -10);
@@ -131,15 +132,8 @@ namespace Host
         public void Pop(string text) => CN_Manager.ShowPop(text);
         public void AddGold(int n) { JALRITIA_DataSave.AddGold(n); JALRITIA_DataSave.UpdateHUD(GameObject.Find("Gold").GetComponent<Text>()); }
         public void PayGold(int n) { Debug.Log("PayGold = " + JALRITIA_DataSave.PayGold(n)); JALRITIA_DataSave.UpdateHUD(GameObject.Find("Gold").GetComponent<Text>()); }
-        /// <summary>Goes online, shows the house ad again and reruns its Start (optionally with another list address).</summary>
-        public void Online(string link = null)
-        {
-            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            var ad = EngineHost.FindAny("InHouse").GetComponent<inhouse_system>();
-            if (link != null) ad.inhouse_link = link;
-            ad.gameObject.SetActive(true);
-            ad.SendMessage("Start");
-        }
+        /// <summary>Goes online (the house ad's Start reads it when the scene is next loaded).</summary>
+        public void Online() => Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>Clicks the GUI button with this label in iOSHapticFeedbackExample's OnGUI, e.g. "Trigger Success".</summary>
         public void Haptic(string label) { GUI.ClickNext(label); GameObject.Find("Haptics").SendEngineMessage("OnGUI", null); }
         public void Dude() => typeof(GeneralBasics2dCS).GetMethod("createSpriteDude", BindingFlags.Instance | BindingFlags.NonPublic)

@@ -144,6 +144,8 @@ namespace UnityEngine
         public static void Frame(float dt = 1 / 60f) => Engine.Frame(dt);
         public static void RunFrames(int n, float dt = 1 / 60f) { for (int i = 0; i < n; i++) Engine.Frame(dt); }
         public static void RunSeconds(float s, float dt = 1 / 60f) => RunFrames(Math.Max(1, (int)Math.Ceiling(s / dt - 1e-4)), dt);
+        // Runs the Starts still pending (objects a load or Instantiate made since the last frame), as Unity does before their first physics callback.
+        public static void RunStarts() => Engine.Starts();
         public static void SetMouseButton(int button, bool down)
         {
             if (down) { if (Input.mouse.Add(button)) Input.pMouseDown.Add(button); }
@@ -395,13 +397,7 @@ namespace UnityEngine
             Time.unscaledDeltaTime = dt; Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime; Time.unscaledTime += dt; Time.realtimeSinceStartup += dt;
             Input.BeginFrame();
-            for (int pass = 0; pass < 10; pass++)
-            {
-                var todo = Behaviours().Where(mb => mb.m_on && !mb.m_started).ToList();
-                if (todo.Count == 0) break;
-                foreach (var mb in todo)
-                    if (mb.m_on && !mb.m_started) { mb.m_started = true; if (Magic(mb, "Start") is IEnumerator e) StartCo(mb, e, null); }
-            }
+            Starts();
             foreach (var c in objects.ToArray().Where(g => g.IsLive).SelectMany(g => g.m_comps.ToArray()))
                 if (!c.m_destroyed && c.m_go.IsLive && (c is not Behaviour b || b.enabled))
                     try { c.EngineTick(Time.deltaTime); } catch (Exception e) { Report(e); }
@@ -423,6 +419,17 @@ namespace UnityEngine
             pendingDestroy.RemoveAll(p => p.t <= Time.time);
             foreach (var p in due) Kill(p.obj);
             if (pendingLoad >= 0) { int i = pendingLoad; pendingLoad = -1; DoLoad(i); }
+        }
+        // Start of every enabled behaviour that has not started yet (and of those their Starts enable).
+        internal static void Starts()
+        {
+            for (int pass = 0; pass < 10; pass++)
+            {
+                var todo = Behaviours().Where(mb => mb.m_on && !mb.m_started).ToList();
+                if (todo.Count == 0) break;
+                foreach (var mb in todo)
+                    if (mb.m_on && !mb.m_started) { mb.m_started = true; if (Magic(mb, "Start") is IEnumerator e) StartCo(mb, e, null); }
+            }
         }
         static readonly Dictionary<Type, object> blank = new();
         static void RenderImages()

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Android bridge (UnityEngine.AndroidJavaClass/AndroidJavaObject) and the Java side of the pay SDK's activity: records every call and answers the pay SDK's calls through UnitySendMessage, unpaid unless a test says otherwise; not Unity's or the SDK's code.
+// Stand-in for Unity's Android bridge (UnityEngine.AndroidJavaClass/AndroidJavaObject) and the Java side of the pay SDK's activity: records every call and answers the pay SDK's calls through UnitySendMessage, unpaid; not Unity's or the SDK's code.
 using System;
 using System.Collections.Generic;
 
@@ -8,8 +8,7 @@ namespace UnityEngine
     {
         public static readonly List<string> StandInCalls = new List<string>();
         public static string StandInReceiver = "LorbetraPay";
-        public static bool StandInAnswerSuccess;
-        public static void StandInReset() { StandInCalls.Clear(); StandInReceiver = "LorbetraPay"; StandInAnswerSuccess = false; }
+        public static void StandInReset() { StandInCalls.Clear(); StandInReceiver = "LorbetraPay"; }
 
         public readonly string className;
         public AndroidJavaObject(string className) { this.className = className; }
@@ -26,7 +25,7 @@ namespace UnityEngine
             StandInCalls.Add(c);
             Debug.Log("[Java] " + className + "." + c);
             if (method == "u3dToJava_initQuest") Answer("javaToU3d_InitEnd", null);
-            else if (method == "u3dToJava_msg") Answer("javaToU3d_back", StandInAnswerSuccess ? "success" : "fail");
+            else if (method == "u3dToJava_msg") Answer("javaToU3d_back", "fail");
         }
 
         // UnitySendMessage(receiver, method, arg)

@@ -66,11 +66,10 @@ public class ToolsTests
         TestWorld.Load("ToolsScene");
         Assert.False(Go("Canvas/InHouse").activeSelf);           // offline
         PlayerPrefs.SetInt("InHouseAd_shown", 1); PlayerPrefs.SetInt("day_seen", System.DateTime.Now.DayOfYear);
-        D("Online");
+        D("Online"); Run("load ToolsScene");
         Assert.False(Go("Canvas/InHouse").activeSelf);           // shown today
         PlayerPrefs.SetInt("day_seen", 0);
-        string xml = Host.Scenes.WriteSampleAds(Path.Combine(Path.GetTempPath(), "tools_test_ads"));
-        D("Online " + xml);
+        Run("load ToolsScene");
         EngineHost.RunFrames(2);
         Assert.Equal(0, PlayerPrefs.GetInt("InHouseAd_shown"));
         var ad = Go("Canvas/InHouse").GetComponent<inhouse_system>();
@@ -137,7 +136,7 @@ public class ToolsTests
         Assert.Equal("42", T("Score").text);
         Assert.Equal(0, Go("Canvas/AndroidBtn").transform.localPosition.x);
         Assert.Equal(0, Go("Canvas/RestartBtn").transform.localPosition.y);
-        Assert.Equal("Hidden/PostEffectShader", Go("Main Camera").GetComponent<PostEffect>().material.shader.name);
+        Assert.Equal("Hidden/PostEffectShader", Go("MainCamera").GetComponent<PostEffect>().material.shader.name);
 
         Go("Pool/Bullet").transform.position = Vector3.one;
         Run("call Bullet PooledObject Disable");
@@ -188,7 +187,7 @@ public class ToolsTests
         D("Max");
         Assert.True(MaxSdkBase.StandInCallbacksSet);
 
-        var blur = Go("Main Camera").GetComponent<SuperBlur.mYSuperBlur>();
+        var blur = Go("MainCamera").GetComponent<SuperBlur.mYSuperBlur>();
         blur.blurMaterial = null; blits = Graphics.StandInBlits;
         EngineHost.Frame();
         Assert.Equal(blits, Graphics.StandInBlits);
