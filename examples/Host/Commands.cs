@@ -133,7 +133,7 @@ namespace Host
         {
             if (twoD)
             {
-                Collider2D mine = self.GetComponent<Collider2D>(), theirs = other.GetComponent<Collider2D>();
+                Collider2D theirs = other.GetComponent<Collider2D>();
                 if (kind == "Collision")
                     self.SendEngineMessage("OnCollisionEnter2D", new Collision2D { collider = Solid(other), otherCollider = Solid(self), gameObject = other, rigidbody = other.GetComponent<Rigidbody2D>() });
                 else
