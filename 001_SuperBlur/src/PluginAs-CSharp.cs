@@ -7,7 +7,7 @@ public partial class GiftButton : global::UnityEngine.MonoBehaviour
         // nothing.
         this.GetComponent<global::UnityEngine.UI.Button>().enabled = giftAvailable;
         this.GetComponent<global::UnityEngine.EventSystems.EventTrigger>().enabled = giftAvailable;
-        this.GetComponentInChildren<global::UnityEngine.UI.Text>().gameObject.SetActive(false);
+        this.GetComponentInChildren<global::UnityEngine.UI.Text>(true).gameObject.SetActive(false);
     }
 }
 public partial class GiftManager : global::UnityEngine.MonoBehaviour

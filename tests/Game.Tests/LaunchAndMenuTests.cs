@@ -120,6 +120,8 @@ public class LaunchAndMenuTests
         Run("call MainCamera UIManager OnCollectGift 30");
         Assert.Equal(1, ObscuredPrefs.GetInt("giftsCount"));
         Assert.False(button.iconGiftAvailable.activeSelf);
+        Assert.True(button.iconGiftSmall.activeSelf);
+        Assert.DoesNotContain(EngineHost.Log, l => l.Contains("Exception"));
         EngineHost.RunSeconds(2.5f);
         Assert.InRange(Gems - before, 1, 29);
         EngineHost.RunSeconds(3);

@@ -63,6 +63,7 @@ public class SelectorTests
         Run("call CharacterPicker CharacterPicker OnPrev");
         Run("frames 40");
         Assert.Equal((0f, "Classic", 3), (O("MainCamera").transform.position.x, Text("Canvas/wheelTitle"), Pref("buyCharIndex")));
+        Assert.DoesNotContain(EngineHost.Log, l => l.Contains("Exception"));
     }
 
     [Fact]
