@@ -360,9 +360,8 @@ public partial class TerrainManager : MonoBehaviour
 			yield return new WaitForSeconds (10);
 			foreach (var item in terrainSegments) {
 				if (item != null && item.transform.position.y < Camera.main.transform.position.y - Camera.main.orthographicSize * 2.5f) {
-					// This destroys the TerrainPiece component, not its GameObject, and the entry
-					// stays in terrainSegments.
-					Destroy (item);
+					// The entry stays in terrainSegments and reads as null from then on.
+					Destroy (item.gameObject);
 				}
 			}
 		}

@@ -82,7 +82,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B3_TerrainJoinsAtSeams_ShowsNearPieces_PlacesDecorations()
+    public void B3_TerrainJoinsAtSeams_ShowsNearPieces_PlacesDecorations_ClearsFarBelow()
     {
         Start(levelMode: false);
         var pieces = Obj("Terrain").GetComponentsInChildren<TerrainPiece>(true);
@@ -95,6 +95,12 @@ public class RoundTests
         Assert.Equal(48, pieces[0].GetComponent<MeshFilter>().mesh.vertices.Length);
         Assert.NotEmpty(Obj("Piece2Spikes").GetComponent<TerrainPiece>().additionalObjects);
         Assert.Null(Obj("Piece0Ice").GetComponentInChildren<StartFlag>());
+
+        var startPiece = pieces[0].gameObject;
+        Run("move Body 0.5 40");
+        EngineHost.RunSeconds(10.5f);
+        Assert.False(startPiece);
+        Assert.True(Obj("Piece1Danger"));
     }
 
     [Fact]
