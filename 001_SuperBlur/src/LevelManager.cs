@@ -60,6 +60,7 @@ public class LevelManager : MonoBehaviour
             {
                 gameStarted = true;
                 gameStartTime = DateTime.Now;
+                ObscuredPrefs.SetInt("score", 0);
                 GetComponent<UIManager>().GameplayStart();
             }
             character.lastActivityTime = DateTime.Now;

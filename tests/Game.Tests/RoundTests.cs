@@ -30,7 +30,7 @@ public class RoundTests
     static void Swing() { Run("mouse down"); EngineHost.RunFrames(10); Run("mouse up"); EngineHost.Frame(); }
 
     [Fact]
-    public void B1_PressHoldRelease_StartsRunChargesAndHits_NotWhileDisabled()
+    public void B1_PressHoldRelease_StartsRunAtScoreZero_ChargesAndHits_NotWhileDisabled()
     {
         Start();
         Level.enabled = false;
@@ -41,10 +41,13 @@ public class RoundTests
         Run("mouse up");
         EngineHost.Frame();
 
+        ObscuredPrefs.SetInt("score", 9);
+        Run("move Body 1 0.5");
         Run("mouse down");
         EngineHost.Frame();
         Assert.Equal(State.Charge, Climber.state);
         Assert.True(Level.gameStarted);
+        Assert.Equal(0, ObscuredPrefs.GetInt("score"));
         Assert.Equal(1, ObscuredPrefs.GetInt("totalRoundsCounter"));
         Assert.True(Camera.GetComponent<UIManager>().scoreText.activeSelf);
         Assert.True(Camera.GetComponent<UIManager>().progressBar.activeSelf);
