@@ -75,8 +75,8 @@ public partial class Character : MonoBehaviour
         if (state == State.Fly) {
             Vector2 dir = body.GetComponent<Rigidbody2D>().velocity;
             float angle = Mathf.Atan2(dir.y, dir.x) * 180 / Mathf.PI + 90;
-            // Eases the body toward its flight heading by 1/20 of the gap each frame.
-            body.transform.eulerAngles = new Vector3(0, 0, body.transform.eulerAngles.z + (angle - body.transform.eulerAngles.z) / 20);
+            // Eases the body toward its flight heading by 1/20 of the shorter way round each frame.
+            body.transform.eulerAngles = new Vector3(0, 0, body.transform.eulerAngles.z + Mathf.DeltaAngle(body.transform.eulerAngles.z, angle) / 20);
         }
     }
 
@@ -107,15 +107,20 @@ public partial class Character : MonoBehaviour
                 videoPlayer.Play();
 
                 if (videoPlayer.isPlaying) {
-                    videoPlayer.loopPointReached += (player) => {
-                        player.Pause();
-                        player.time = 0;
-                    };
+                    // Removed first, so the handler is added once however many ticks pass.
+                    videoPlayer.loopPointReached -= PauseAtLoopEnd;
+                    videoPlayer.loopPointReached += PauseAtLoopEnd;
                 }
             }
 
             yield return new WaitForSeconds(1);
         }
+    }
+
+    void PauseAtLoopEnd(VideoPlayer player)
+    {
+        player.Pause();
+        player.time = 0;
     }
 
     /// <summary>

@@ -270,9 +270,9 @@ public partial class GlobalManager : global::UnityEngine.MonoBehaviour
 
     public static float GetIOSVersion() {
         float result = -1f;
-        // Only the first character after the "iPhone OS " prefix is parsed, so "iPhone OS 9.3"
-        // gives 9. A failed parse returns 0.
-        float.TryParse(global::UnityEngine.SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty).Substring(0, 1), out result);
+        // The major version after the "iPhone OS " prefix is parsed, so "iPhone OS 9.3" gives 9
+        // and "iPhone OS 10.3" gives 10. A failed parse returns 0.
+        float.TryParse(global::UnityEngine.SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty).Split('.')[0], out result);
         return result;
     }
 

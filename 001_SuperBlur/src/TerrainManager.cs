@@ -162,12 +162,12 @@ public partial class TerrainManager : MonoBehaviour
 			}
 			else
 			{
-				piece.gameObject.SetActive(false);
+				piece.gameObject.SetActive(true);
 			}
 		}
 		else
 		{
-			piece.gameObject.SetActive(false);
+			piece.gameObject.SetActive(true);
 		}
 
 		// Decorations are skipped on the first two pieces.
@@ -401,7 +401,7 @@ public partial class TerrainManager
 
 	/// <summary>
 	/// Feeds packets in order while the last piece is less than a screen above the camera (level
-	/// mode has laid them all in Start), and shows pieces as they come near.
+	/// mode has laid them all in Start).
 	/// </summary>
 	private void Update()
 	{
@@ -410,11 +410,6 @@ public partial class TerrainManager
 			&& !(ObscuredPrefs.GetBool("levelMode") && packetsFed >= packets.Length))
 		{
 			AddTerrainPacket(Instantiate(packets[packetsFed++ % packets.Length]));
-		}
-		foreach (var piece in terrainSegments)
-		{
-			if (piece != null && !piece.gameObject.activeSelf && piece.transform.position.y < screenTop)
-				piece.gameObject.SetActive(true);
 		}
 	}
 }

@@ -49,12 +49,13 @@ public partial class TerrainPiece : MonoBehaviour
 			float distance = type == TerrainType.Stone ? 0.4f : 0.2f;
 			Vector3 position = collider.points[0];
 			int p=0;
-			// The first half of the outline must descend; p is bounded so p+1 stays in range.
+			// Walks the first half of the outline; p is bounded so p+1 stays in range.
 			while(position.y>collider.points[(collider.points.Length/2)-1].y && p<(collider.points.Length/2)-1){
 				Vector3 dir = (Vector2)(collider.points[p+1]-collider.points[p]).normalized;
 				position += dir*distance;
-				// Overshoot carries onto the next segment, keeping spacing even across corners.
-				if(position.y<collider.points[p+1].y){
+				// Passing the segment's end, also on a flat or rising one, moves on to the next
+				// segment; overshoot carries onto it, keeping spacing even across corners.
+				if(Vector2.Dot((Vector2)position-collider.points[p+1],dir)>=0){
 					float d = Vector2.Distance(position,collider.points[p+1]);
 					p++;
 					dir = (Vector2)(collider.points[p+1]-collider.points[p]).normalized;
@@ -168,8 +169,8 @@ public partial class TerrainPiece : MonoBehaviour
         mesh.vertices = vertices;
         mesh.triangles = newTriangles;
         mesh.uv = newUV;
-        mesh.RecalculateTangents();
         mesh.RecalculateNormals();
+        mesh.RecalculateTangents();
     }
 
     public void DrawMeshCave(){
@@ -228,8 +229,8 @@ public partial class TerrainPiece : MonoBehaviour
         mesh.vertices = vertices;
         mesh.triangles = newTriangles;
         mesh.uv = newUV;
-        mesh.RecalculateTangents();
         mesh.RecalculateNormals();
+        mesh.RecalculateTangents();
     }
 
     public void ShakeSpikes(){

@@ -83,9 +83,9 @@ public partial class Trace : MonoBehaviour {
 
 
 				for (int i = 0; i < verticesCount; i += 2) {
-					// V runs 0 to 1 over the pairs that moved this frame. With count 4, pair 2
-					// gets 0.5 and later pairs are held at 1.
-					float first = 1.0f/count * i/2.0f;
+					// V runs 0 to 1 over the pairs that moved this frame (at least one). With count
+					// 4, pair 2 gets 0.5 and later pairs are held at 1.
+					float first = 1.0f/Mathf.Max(count, 1) * i/2.0f;
 					if (first > 1.0f) {
 						first = 1.0f;
 					}

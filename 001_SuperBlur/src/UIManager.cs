@@ -851,6 +851,9 @@ public partial class UIManager : MonoBehaviour
         // input is ignored silently.
         if (int.TryParse(button.GetComponentInChildren<InputField>().text, out num) && num > 0 && num <= GlobalManager.maxLevel)
         {
+            // Leaving endless mode parks its best score, as OnSwitchMode does.
+            if (!ObscuredPrefs.GetBool("levelMode"))
+                ObscuredPrefs.SetInt("bestScoreEndless", ObscuredPrefs.GetInt("bestScore"));
             GlobalManager.SetLevelMode(true);
             ObscuredPrefs.SetInt("level", num);
             // Scores are reset so the chosen level starts without a carried-over best or last

@@ -104,6 +104,12 @@ public class inhouse_system : MonoBehaviour {
         {
             WWW twww = new WWW(url);
             yield return twww;
+            // A failed download has no list to read.
+            if (!string.IsNullOrEmpty(twww.error))
+            {
+                twww.Dispose();
+                yield break;
+            }
             var xml = twww.text;
             XmlDocument xmlDoc = new XmlDocument(); // xmlDoc is the new xml document.
             // A null resolver keeps the parser from fetching external resources named in the

@@ -66,7 +66,7 @@ public static class CN_Manager
         MainCanvas = (Canvas)data[0];
         foreach (Canvas item in data)
         {
-            if (item.enabled == true&& item.sortingOrder> MainCanvas.sortingOrder)
+            if (item.enabled == true&& (!MainCanvas.enabled || item.sortingOrder> MainCanvas.sortingOrder))
             {
                 MainCanvas = item;
             }

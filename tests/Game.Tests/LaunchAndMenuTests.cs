@@ -144,7 +144,7 @@ public class LaunchAndMenuTests
     [Fact]
     public void A6_SetLevelAcceptsOnlyOneToMaxLevel_SwitchModeSwapsBestScores()
     {
-        LoadReturning(() => ObscuredPrefs.SetInt("bestScore", 40));
+        LoadReturning(() => { ObscuredPrefs.SetInt("bestScore", 40); ObscuredPrefs.SetBool("config_initialized", true); });
         UI.panelSettings.SetActive(true);
         var input = Obj("levelInput").GetComponent<InputField>();
         foreach (var bad in new[] { "", "abc", "0", "51" })
@@ -158,6 +158,7 @@ public class LaunchAndMenuTests
         Run("call MainCamera UIManager SetLevel buttonSetLevel");
         Assert.Equal(7, ObscuredPrefs.GetInt("level"));
         Assert.Equal(0, ObscuredPrefs.GetInt("bestScore"));
+        Assert.Equal(40, ObscuredPrefs.GetInt("bestScoreEndless"));
 
         ObscuredPrefs.SetInt("bestScore", 12);
         ObscuredPrefs.SetInt("bestScoreEndless", 99);

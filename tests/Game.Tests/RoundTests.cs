@@ -58,6 +58,8 @@ public class RoundTests
         EngineHost.Frame();
         Assert.Equal(State.Hit, Climber.state);
         Assert.True(Climber.trace.draw);
+        // The trail's first frame, where no pair of it has moved yet, gives whole texture coordinates.
+        Assert.DoesNotContain(Climber.trace.GetComponent<MeshFilter>().mesh.uv, uv => float.IsNaN(uv.y));
     }
 
     [Fact]
@@ -70,6 +72,12 @@ public class RoundTests
         Assert.Equal(State.Fly, Climber.state);
         Assert.Contains(GlobalManager.sfx.GetComponents<AudioSource>(), s => s.isPlaying && s.clip.name == "hitIce");
         Assert.All(Obj("Piece2Spikes").GetComponent<TerrainPiece>().additionalObjects, o => Assert.Contains("shake", o.GetComponent<Animator>().StandInTriggers));
+        // In flight the body turns toward its heading (about 5 degrees here) the short way across 0.
+        Vector3 hammer = Climber.hammer.transform.position;
+        Run($"move Body {hammer.x + 0.996f} {hammer.y + 0.087f}");
+        Climber.body.transform.eulerAngles = new Vector3(0, 0, 355);
+        EngineHost.Frame();
+        Assert.InRange(Climber.body.transform.eulerAngles.z, 354.5f, 356.5f);
         Run("move Body 0.5 12.7");
         Run("collide Body Piece2Spikes");
         Assert.Equal(State.Idle, Climber.state);
@@ -85,7 +93,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B3_TerrainJoinsAtSeams_ShowsNearPieces_PlacesDecorations_ClearsFarBelow()
+    public void B3_TerrainJoinsAtSeams_ShowsPieces_PlacesDecorations_AlsoOnFlatSegments_ClearsFarBelow()
     {
         Start(levelMode: false);
         var pieces = Obj("Terrain").GetComponentsInChildren<TerrainPiece>(true);
@@ -94,10 +102,16 @@ public class RoundTests
             Vector2[] lower = pieces[i - 1].collider.points, upper = pieces[i].collider.points;
             Assert.Equal(pieces[i - 1].transform.TransformPoint(lower[0]), pieces[i].transform.TransformPoint(upper[upper.Length / 2 - 1]));
         }
-        Assert.All(pieces, p => Assert.Equal(p.transform.position.y < 20, p.gameObject.activeSelf));
+        Assert.All(pieces, p => Assert.True(p.gameObject.activeSelf));
         Assert.Equal(48, pieces[0].GetComponent<MeshFilter>().mesh.vertices.Length);
         Assert.NotEmpty(Obj("Piece2Spikes").GetComponent<TerrainPiece>().additionalObjects);
         Assert.Null(Obj("Piece0Ice").GetComponentInChildren<StartFlag>());
+        var ledge = ((GameObject)UnityEngine.Object.Instantiate(Obj("Piece0Stone"))).GetComponent<TerrainPiece>();
+        Vector2[] points = ledge.collider.points;
+        points[2] = new Vector2(1.5f, 6.5f);
+        ledge.collider.points = points;
+        Assert.True(System.Threading.Tasks.Task.Run(() => EngineHost.Frame()).Wait(10000));
+        Assert.NotEmpty(ledge.additionalObjects);
 
         var startPiece = pieces[0].gameObject;
         Run("move Body 0.5 40");

@@ -373,10 +373,9 @@ namespace gmTerminator
 
             temp_gm.AddComponent<Button>().onClick.AddListener(delegate()
             {
-                // The toggle tests for exactly 1, so any other volume, such as 0.5, is set to 1 on
-                // a click; the initial icon below tests for > 0 instead, so a volume of 0.5 shows
-                // the "on" icon, and the first click then sets it to full rather than muting it.
-                if (AudioListener.volume == 1)
+                // The toggle tests for > 0, as the initial icon below does, so a volume of 0.5
+                // shows the "on" icon and the first click mutes it.
+                if (AudioListener.volume > 0)
                 {
                     AudioListener.volume = 0;
                     sbMonoBehaviour.StartCoroutine(LoadTheImage(theUrl2, temp_gm));
@@ -406,7 +405,7 @@ namespace gmTerminator
 
             temp_gm.AddComponent<Button>().onClick.AddListener(delegate()
             {
-                if (AudioListener.volume == 1)
+                if (AudioListener.volume > 0)
                 {
                     AudioListener.volume = 0;
                     sbMonoBehaviour.StartCoroutine(LoadTheImage(theUrl2, temp_gm));
@@ -450,11 +449,15 @@ namespace gmTerminator
             if (string.IsNullOrEmpty(www.error))
             {
                 Texture2D img = www.texture;
-                theGameOBJ.GetComponent<RawImage>().texture = www.texture;
+                // The texture a previous load gave this image is released before it is replaced.
+                if (theGameOBJ.GetComponent<RawImage>().texture != null)
+                    Object.Destroy(theGameOBJ.GetComponent<RawImage>().texture);
+                theGameOBJ.GetComponent<RawImage>().texture = img;
                 // SetNativeSize resizes the RectTransform to the texture's pixel size, so the size
                 // set by the caller is replaced once the image arrives.
                 theGameOBJ.GetComponent<RawImage>().SetNativeSize();
             }
+            www.Dispose();
         }
         // send the message to Android
 
