@@ -132,6 +132,10 @@ public partial class CharacterPicker : MonoBehaviour
         else if (activeWheel == wheels.Length - 1)
             buttonNext.interactable = false;
 
+        // A saved character with no model here (12–14 without the subscription flag) selects its
+        // wheel's first one instead.
+        if (characters[currentChar] == null)
+            currentChar = characters.IndexOf(selectedCharacter[activeWheel]);
         // Indexes characters by the saved global index, which is each model's place in the list.
         SelectCharacter(characters[ currentChar]);
 

@@ -139,6 +139,12 @@ public class SelectorTests
         Run("frames 30");
         Assert.Equal((16, "0/5"), (Pref("buyCharIndex"), Text("Canvas/progressBar/fill/value")));
         Assert.Equal(-1f, O("CharModel16(Clone)").transform.position.z, 2);
+
+        // A saved VIP character without the subscription flag has no model on the first wheel.
+        Load(12);
+        Run("frames 30");
+        Assert.Equal(0, Pref("buyCharIndex"));
+        Assert.DoesNotContain(EngineHost.Log, l => l.Contains("CharacterPicker."));
     }
 
     [Fact]
