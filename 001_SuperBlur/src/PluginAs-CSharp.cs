@@ -99,9 +99,10 @@ public partial class GlobalManager : global::UnityEngine.MonoBehaviour
         if (global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("level") == 0) {
             global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("level", 1);
         }
-        // The defaults are written whenever config_initialized reads false, replacing any stored
-        // config_ values and resetting levelMode to true.
+        // The defaults are written once, while config_initialized reads false, replacing any
+        // stored config_ values and setting levelMode to true.
         if (!global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("config_initialized")) {
+            global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool("config_initialized", true);
             global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("config_roundsBeforeRate", 5);
             global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("config_timeBeforeRate", 600);
             global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("config_timeBetweenInterstitials", 35);
@@ -225,7 +226,8 @@ public partial class GlobalManager : global::UnityEngine.MonoBehaviour
     }
 
     private void OnApplicationPause(global::System.Boolean pauseStatus) {
-        if (!pauseStatus) {
+        // Only a scene whose camera has the UIManager (not the selector) has the progress panel.
+        if (!pauseStatus && global::UnityEngine.Camera.main.GetComponent<UIManager>()) {
             global::UnityEngine.Camera.main.GetComponent<UIManager>().progressPanel.SetActive(false);
         }
     }

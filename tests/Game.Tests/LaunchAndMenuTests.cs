@@ -42,6 +42,12 @@ public class LaunchAndMenuTests
         Assert.False(ObscuredPrefs.GetBool("noads"));
         Assert.True(GlobalManager.loadedIAP);
 
+        // The defaults are written once: a later launch keeps the player's endless mode.
+        ObscuredPrefs.SetBool("levelMode", false);
+        UnityEngine.Object.DestroyImmediate(GlobalManager.GetInstance().gameObject);
+        Run("load GamePlayScene");
+        Assert.False(ObscuredPrefs.GetBool("levelMode"));
+
         // With the config loaded and the loading screen up, the store's answer starts the game.
         TestWorld.Fresh();
         GlobalManager.loadedConfig = true;

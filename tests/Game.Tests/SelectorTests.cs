@@ -46,6 +46,8 @@ public class SelectorTests
         Run("call MainCamera UIManager GoToSelector");
         Run("seconds 1");
         Assert.Equal("CharSelectorScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Run("pause false");
+        Assert.DoesNotContain(EngineHost.Log, l => l.Contains("Exception"));
         var wheels = O("CharacterPicker").transform;
         Assert.Equal(new[] { 12, 7 }, new[] { wheels.GetChild(0).childCount, wheels.GetChild(1).childCount });
         Assert.Equal((0.2f, 1f, 1f), (Red("CharModel1"), Red("CharModel3"), Red("CharModel0")));
