@@ -518,7 +518,7 @@ public partial class CharacterPicker : MonoBehaviour
 
     public void FocusOnChar(int charNum)
     {
-        LeanTween.rotateY(wheels[activeWheel], Mathf.PI * 2 / totalChars[activeWheel] * 180 / Mathf.PI * charNum, 0.3f).setEaseInOutQuad();
+        LeanTween.rotateY(wheels[activeWheel], Mathf.PI * 2 / wheels[activeWheel].transform.childCount * 180 / Mathf.PI * charNum, 0.3f).setEaseInOutQuad();
     }
 
     public void OnChooseChar()

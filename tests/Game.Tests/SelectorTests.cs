@@ -85,6 +85,9 @@ public class SelectorTests
         Assert.True(Active("buttonUnlockChar") && Active("buttonRoulette"));
         Assert.False(Active("buttonChoose") || O("Canvas/buttonUnlockChar").GetComponent<Button>().interactable);
         Assert.Equal("400", Text("Canvas/buttonUnlockChar"));
+        Run("call CharacterPicker CharacterPicker FocusOnChar 5");
+        Run("frames 19");
+        Assert.InRange(wheel.localEulerAngles.y, 145f, 155f);
     }
 
     [Fact]
