@@ -93,7 +93,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B3_TerrainJoinsAtSeams_ShowsPieces_PlacesDecorations_AlsoOnFlatSegments_ClearsFarBelow()
+    public async System.Threading.Tasks.Task B3_TerrainJoinsAtSeams_ShowsPieces_PlacesDecorations_AlsoOnFlatSegments_ClearsFarBelow()
     {
         Start(levelMode: false);
         var pieces = Obj("Terrain").GetComponentsInChildren<TerrainPiece>(true);
@@ -110,7 +110,7 @@ public class RoundTests
         Vector2[] points = ledge.collider.points;
         points[2] = new Vector2(1.5f, 6.5f);
         ledge.collider.points = points;
-        Assert.True(System.Threading.Tasks.Task.Run(() => EngineHost.Frame()).Wait(10000));
+        await System.Threading.Tasks.Task.Run(() => EngineHost.Frame()).WaitAsync(TimeSpan.FromSeconds(10));
         Assert.NotEmpty(ledge.additionalObjects);
 
         var startPiece = pieces[0].gameObject;
