@@ -1,59 +1,3 @@
-public partial class GiftButton : global::UnityEngine.MonoBehaviour
-{
-    public void SetGiftAvailable(global::System.Boolean giftAvailable) {
-        this.iconGiftSmall.SetActive(!giftAvailable);
-        this.iconGiftAvailable.SetActive(giftAvailable);
-        // The Button and EventTrigger are both disabled while no gift is ready, so taps do
-        // nothing.
-        this.GetComponent<global::UnityEngine.UI.Button>().enabled = giftAvailable;
-        this.GetComponent<global::UnityEngine.EventSystems.EventTrigger>().enabled = giftAvailable;
-        this.GetComponentInChildren<global::UnityEngine.UI.Text>(true).gameObject.SetActive(false);
-    }
-}
-public partial class GiftManager : global::UnityEngine.MonoBehaviour
-{
-    static GiftManager() {
-        // Waits are in minutes. All nine entries are 480, which is 8 hours between gifts.
-        GiftManager.minutesBetweenGifts = new int[] { 480, 480, 480, 480, 480, 480, 480, 480, 480 };
-    }
-
-    private void OnGiftMessage() {
-        GiftManager.lastGiftTime = global::System.DateTime.Now;
-        // DateTime is stored as a file-time long because prefs have no date type. FromFileTime
-        // turns it back into local time when it is read.
-        global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("lastGiftTime", GiftManager.lastGiftTime.ToFileTime());
-        global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("giftsCount", global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("giftsCount") + 1);
-        this.Start();
-    }
-
-    public static void ScheduleNotification() {
-        // The gift count is clamped to the last index, so any count of 8 or more keeps using the
-        // final entry. For example, giftsCount 12 gives index 8 and 480 minutes.
-        int num = global::UnityEngine.Mathf.Min(global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("giftsCount"), GiftManager.minutesBetweenGifts.Length - 1);
-        int minutes = GiftManager.minutesBetweenGifts[num];
-        // An unset lastGiftTime reads as file time 0, which is far in the past, so t is earlier
-        // than now.
-        global::System.DateTime t = global::System.DateTime.FromFileTime(global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("lastGiftTime")).AddMinutes((double)minutes);
-        if (t > global::System.DateTime.Now) {
-        }
-    }
-
-    private void ResetTutorial() {
-        this.buttonGift.GetComponent<global::UnityEngine.Animator>().SetTrigger("shake");
-    }
-}
-public partial class GiftScene : global::UnityEngine.MonoBehaviour
-{
-    private void Start() {
-        global::GlobalManager.sfx.PlaySound("0hammerHit");
-    }
-
-    private void OnEnable() {
-        // This runs on each enable, so the gift appears again every time the scene object is
-        // re-enabled. The sound in Start plays only once.
-        this.gift.GetComponent<global::UnityEngine.Animator>().SetTrigger("appear");
-    }
-}
 public partial class GlobalManager : global::UnityEngine.MonoBehaviour
 {
     static GlobalManager() {
@@ -299,66 +243,7 @@ public partial class GlobalManager : global::UnityEngine.MonoBehaviour
         }
     }
 }
-public partial class Hammer : global::UnityEngine.MonoBehaviour
-{
-    public event global::Hammer.HitGroundHandler HitGround;
 
-    public event global::Hammer.HitGemHandler HitGem;
-
-    private void Start() {
-    }
-
-    private void Update() {
-    }
-
-    private void OnCollisionEnter2D(global::UnityEngine.Collision2D collision) {
-        // Only contacts on this object's CircleCollider2D count as ground hits. HitGround has no
-        // null check, so a handler must be subscribed before the first such contact.
-        if (collision.otherCollider is global::UnityEngine.CircleCollider2D) {
-            this.HitGround(collision);
-        }
-    }
-
-    private void OnTriggerExit2D(global::UnityEngine.Collider2D collider) {
-    }
-}
-public partial class Handle : global::UnityEngine.MonoBehaviour
-{
-    public void Expand(global::System.Single expandValue) {
-        // MeshFilter.mesh gives this filter its own mesh instance, so other objects using the same
-        // asset are not reshaped.
-        global::UnityEngine.Mesh sharedMesh = this.GetComponentInChildren<global::UnityEngine.MeshFilter>().mesh;
-        global::UnityEngine.Vector3[] vertices = sharedMesh.vertices;
-        for (int i = 0; i < this.expandIndex.Length; i++) {
-            int num = this.expandIndex[i];
-            // normalized uses the whole vertex, y included, so the new radius depends on height: a
-            // vertex at (1, 1, 0) normalizes to about (0.707, 0.707, 0) and gets x = 0.707 ×
-            // expandValue, not expandValue. A vertex at the origin normalizes to zero and stays at
-            // the centre.
-            global::UnityEngine.Vector3 normalized = vertices[num].normalized;
-            ref global::UnityEngine.Vector3 reference = ref vertices[num];
-            reference = new global::UnityEngine.Vector3(normalized.x * expandValue, vertices[num].y, normalized.z * expandValue);
-        }
-        // Mesh.vertices returns a copy, so the edited array only takes effect once it is assigned
-        // back here.
-        sharedMesh.vertices = vertices;
-    }
-}
-
-public partial class GiftButton
-{
-    public global::UnityEngine.GameObject iconGiftSmall, iconGiftAvailable;
-}
-public partial class GiftManager
-{
-    public static int[] minutesBetweenGifts;
-    public static global::System.DateTime lastGiftTime;
-    public global::UnityEngine.GameObject buttonGift;
-}
-public partial class GiftScene
-{
-    public global::UnityEngine.GameObject gift;
-}
 public partial class GlobalManager
 {
     static global::GlobalManager instance;
@@ -368,22 +253,4 @@ public partial class GlobalManager
     public global::CrossPromoDelegate cpDelegate;
     public static global::CharacterPicker characterPicker;
     public static bool showSub, loadedIAP, loadedConfig;
-}
-public partial class Hammer
-{
-    public delegate void HitGroundHandler(global::UnityEngine.Collision2D collision);
-    public delegate void HitGemHandler(global::UnityEngine.GameObject gem);
-    public global::UnityEngine.Collider2D trigger;
-}
-public partial class Handle
-{
-    public int[] expandIndex = new int[0];
-}
-public partial class GiftManager
-{
-    private void Start() {
-        int num = global::UnityEngine.Mathf.Min(global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("giftsCount"), GiftManager.minutesBetweenGifts.Length - 1);
-        global::System.DateTime t = global::System.DateTime.FromFileTime(global::CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("lastGiftTime")).AddMinutes((double)GiftManager.minutesBetweenGifts[num]);
-        this.buttonGift.GetComponent<global::GiftButton>().SetGiftAvailable(t <= global::System.DateTime.Now);
-    }
 }
