@@ -1,8 +1,10 @@
-public partial class Hammer : global::UnityEngine.MonoBehaviour
-{
-    public event global::Hammer.HitGroundHandler HitGround;
+using UnityEngine;
 
-    public event global::Hammer.HitGemHandler HitGem;
+public partial class Hammer : MonoBehaviour
+{
+    public event HitGroundHandler HitGround;
+
+    public event HitGemHandler HitGem;
 
     private void Start() {
     }
@@ -10,21 +12,21 @@ public partial class Hammer : global::UnityEngine.MonoBehaviour
     private void Update() {
     }
 
-    private void OnCollisionEnter2D(global::UnityEngine.Collision2D collision) {
+    private void OnCollisionEnter2D(Collision2D collision) {
         // Only contacts on this object's CircleCollider2D count as ground hits. HitGround has no
         // null check, so a handler must be subscribed before the first such contact.
-        if (collision.otherCollider is global::UnityEngine.CircleCollider2D) {
-            this.HitGround(collision);
+        if (collision.otherCollider is CircleCollider2D) {
+            HitGround(collision);
         }
     }
 
-    private void OnTriggerExit2D(global::UnityEngine.Collider2D collider) {
+    private void OnTriggerExit2D(Collider2D collider) {
     }
 }
 
 public partial class Hammer
 {
-    public delegate void HitGroundHandler(global::UnityEngine.Collision2D collision);
-    public delegate void HitGemHandler(global::UnityEngine.GameObject gem);
-    public global::UnityEngine.Collider2D trigger;
+    public delegate void HitGroundHandler(Collision2D collision);
+    public delegate void HitGemHandler(GameObject gem);
+    public Collider2D trigger;
 }

@@ -1,23 +1,24 @@
-public partial class Handle : global::UnityEngine.MonoBehaviour
+using UnityEngine;
+
+public partial class Handle : MonoBehaviour
 {
-    public void Expand(global::System.Single expandValue) {
+    public void Expand(float expandValue) {
         // MeshFilter.mesh gives this filter its own mesh instance, so other objects using the same
         // asset are not reshaped.
-        global::UnityEngine.Mesh sharedMesh = this.GetComponentInChildren<global::UnityEngine.MeshFilter>().mesh;
-        global::UnityEngine.Vector3[] vertices = sharedMesh.vertices;
-        for (int i = 0; i < this.expandIndex.Length; i++) {
-            int num = this.expandIndex[i];
+        Mesh mesh = GetComponentInChildren<MeshFilter>().mesh;
+        Vector3[] vertices = mesh.vertices;
+        for (int i = 0; i < expandIndex.Length; i++) {
+            int vertexIndex = expandIndex[i];
             // normalized uses the whole vertex, y included, so the new radius depends on height: a
             // vertex at (1, 1, 0) normalizes to about (0.707, 0.707, 0) and gets x = 0.707 ×
             // expandValue, not expandValue. A vertex at the origin normalizes to zero and stays at
             // the centre.
-            global::UnityEngine.Vector3 normalized = vertices[num].normalized;
-            ref global::UnityEngine.Vector3 reference = ref vertices[num];
-            reference = new global::UnityEngine.Vector3(normalized.x * expandValue, vertices[num].y, normalized.z * expandValue);
+            Vector3 normalized = vertices[vertexIndex].normalized;
+            vertices[vertexIndex] = new Vector3(normalized.x * expandValue, vertices[vertexIndex].y, normalized.z * expandValue);
         }
         // Mesh.vertices returns a copy, so the edited array only takes effect once it is assigned
         // back here.
-        sharedMesh.vertices = vertices;
+        mesh.vertices = vertices;
     }
 }
 
