@@ -15,7 +15,7 @@ public partial class GeneralBasics2dCS : MonoBehaviour{
         gameObj.transform.position = pos;
 
         if(hasParticles){
-            GameObject particles = (GameObject) Instantiate( prefabParticles, Vector3.zero, prefabParticles.transform.rotation );
+            GameObject particles = Instantiate( prefabParticles, Vector3.zero, prefabParticles.transform.rotation );
             particles.transform.parent = gameObj.transform;
             // The prefab's world position is reused as the local offset, so the particles keep
             // that offset relative to the dude.

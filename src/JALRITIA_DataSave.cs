@@ -34,7 +34,7 @@ public class JALRITIA_DataSave
         //判断金币数量，扣除数量后保存返回true
         if (PlayerPrefs.GetInt(DataSaveName.GoldName) >= num)
         {
-            PlayerPrefs.SetInt(DataSaveName.GoldName, (int)PlayerPrefs.GetInt(DataSaveName.GoldName) - num);
+            PlayerPrefs.SetInt(DataSaveName.GoldName, PlayerPrefs.GetInt(DataSaveName.GoldName) - num);
 
             return true;
 

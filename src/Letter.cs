@@ -9,7 +9,7 @@ public class Letter : MonoBehaviour
 	{
 		this.letterChallenge = Camera.main.GetComponent<UIManager>().letterChallenge.GetComponent<LetterChallenge>();
 		// The index comes from saved progress, and a value past the end of the words list throws.
-		this.word = GlobalManager.GetInstance().words[(int)ObscuredPrefs.GetInt("wordUnlocked")];
+		this.word = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")];
 		// Started by name, so StopCoroutine("Blink") can stop it.
 		base.StartCoroutine("Blink");
 	}

@@ -8,11 +8,11 @@ public partial class LetterChallenge : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		this.transparentText.text = GlobalManager.GetInstance().words[(int)ObscuredPrefs.GetInt("wordUnlocked")];
+		this.transparentText.text = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")];
 		// Shows the first letterUnlocked letters; a count above the word length makes Substring
 		// throw.
-		this.yellowText.text = GlobalManager.GetInstance().words[(int)ObscuredPrefs.GetInt("wordUnlocked")].Substring(0, (int)ObscuredPrefs.GetInt("letterUnlocked"));
-		this.rewardText.text = "+" + GlobalManager.GetInstance().wordReward[GlobalManager.GetInstance().words[(int)ObscuredPrefs.GetInt("wordUnlocked")].Length];
+		this.yellowText.text = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")].Substring(0, ObscuredPrefs.GetInt("letterUnlocked"));
+		this.rewardText.text = "+" + GlobalManager.GetInstance().wordReward[GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")].Length];
 	}
 
 	public void ShowUnlockLetter()

@@ -246,7 +246,7 @@ public partial class SfxModule : MonoBehaviour
 	{
 		// A name that is present but loaded no clip is skipped silently, and the source is still
 		// returned unchanged.
-		if ((bool)sfxList[clipName])
+		if (sfxList[clipName])
 		{
 			aSource.clip = sfxList[clipName];
 			// Play restarts the source from the beginning with the new clip, cutting off whatever

@@ -188,23 +188,23 @@ public partial class TerrainManager : MonoBehaviour
 					float k = UnityEngine.Random.Range(0,2) == 1 ? (-3.8f) : (1.1f);
 					float multiplier = (k>0) ? (UnityEngine.Random.Range(0.1f, 0.3f)) : (UnityEngine.Random.Range(1.05f, 1.1f));
 					Vector3 position = gemPoint + Vector3.forward * k + Vector3.right * multiplier + Vector3.up * UnityEngine.Random.Range(-1.6f, 1.6f);
-					GameObject clone = Instantiate(prefab) as GameObject;
+					GameObject clone = Instantiate(prefab);
 					clone.transform.position = position;
 					Vector3 dir = piece.collider.points[0]-piece.collider.points[piece.collider.points.Length/2-1];
 					if(prefab == prefabTree)
 					{
 						dir = (k>0) ?  (new Vector3(-dir.y+UnityEngine.Random.Range(-1f,1f), dir.x+UnityEngine.Random.Range(-1f,1f), UnityEngine.Random.Range(0.7f, 1.5f)*k/Mathf.Abs(k))) : (new Vector3(-dir.y, dir.x, UnityEngine.Random.Range(0.7f, 1.1f)*k/Mathf.Abs(k)));
 						clone.transform.LookAt(position+dir);
-						clone.transform.GetChild(0).localEulerAngles = Vector3.forward * (float)UnityEngine.Random.Range(-180, 180);
+						clone.transform.GetChild(0).localEulerAngles = Vector3.forward * UnityEngine.Random.Range(-180, 180);
 						clone.transform.localScale = (k<0) ? (Vector3.one * UnityEngine.Random.Range(0.8f, 0.98f)) : (Vector3.one * UnityEngine.Random.Range(0.7f, 1.4f));
-						clone.transform.GetChild(0).localEulerAngles =  new Vector3(0, 0, (float)UnityEngine.Random.Range(-180, 180));
+						clone.transform.GetChild(0).localEulerAngles =  new Vector3(0, 0, UnityEngine.Random.Range(-180, 180));
 						if (k>0)
 							clone.transform.GetChild(0).localScale += Vector3.forward * 0.5f;
 					}
 					else
 					{
 						clone.transform.position =  gemPoint + Vector3.forward * (0.4f-Mathf.Abs(k)) + Vector3.right * UnityEngine.Random.Range(1.7f, 2.2f) + Vector3.up * UnityEngine.Random.Range(-1.6f, 1.6f);
-						clone.transform.eulerAngles = new Vector3((float)UnityEngine.Random.Range(-180,180), (float)UnityEngine.Random.Range(-180,180), (float)UnityEngine.Random.Range(-180,180));
+						clone.transform.eulerAngles = new Vector3(UnityEngine.Random.Range(-180,180), UnityEngine.Random.Range(-180,180), UnityEngine.Random.Range(-180,180));
 						clone.transform.localScale = Vector3.one * UnityEngine.Random.Range(0.4f, 0.8f);
 					}
 
@@ -219,20 +219,20 @@ public partial class TerrainManager : MonoBehaviour
 					prefab = UnityEngine.Random.Range(0,2) == 1 ?  prefabTree : prefabRock;
 					float k = UnityEngine.Random.Range(0,2) == 1 ? (-1.1f) : (1.1f);
 					Vector3 position = gemPoint + Vector3.forward * k + Vector3.right * UnityEngine.Random.Range(1.1f, 1.6f) + Vector3.up * UnityEngine.Random.Range(-1.6f, 1.6f);
-					GameObject clone = Instantiate(prefab) as GameObject;
+					GameObject clone = Instantiate(prefab);
 					clone.transform.position = position;
 					Vector3 dir = piece.collider.points[0]-piece.collider.points[piece.collider.points.Length/2-1];
 					if(prefab == prefabTree)
 					{
 						dir = new Vector3(-dir.y, dir.x + 9, UnityEngine.Random.Range(7.7f, 9.9f)*k);
 						clone.transform.LookAt(position+dir);
-						clone.transform.GetChild(0).localEulerAngles = Vector3.forward * (float)UnityEngine.Random.Range(-180, 180);
+						clone.transform.GetChild(0).localEulerAngles = Vector3.forward * UnityEngine.Random.Range(-180, 180);
 						clone.transform.localScale = (k<0) ? (Vector3.one * UnityEngine.Random.Range(0.3f, 0.9f)) : (Vector3.one * UnityEngine.Random.Range(0.7f, 1.4f));
 					}
 					else
 					{
 						clone.transform.position =  gemPoint + Vector3.forward * (0.4f-Mathf.Abs(k)) + Vector3.right * UnityEngine.Random.Range(1.7f, 2.2f) + Vector3.up * UnityEngine.Random.Range(-1.6f, 1.6f);
-						clone.transform.eulerAngles = new Vector3((float)UnityEngine.Random.Range(-180,180), (float)UnityEngine.Random.Range(-180,180), (float)UnityEngine.Random.Range(-180,180));
+						clone.transform.eulerAngles = new Vector3(UnityEngine.Random.Range(-180,180), UnityEngine.Random.Range(-180,180), UnityEngine.Random.Range(-180,180));
 						clone.transform.localScale = Vector3.one * UnityEngine.Random.Range(0.4f, 0.8f);
 					}
 
@@ -283,7 +283,7 @@ public partial class TerrainManager : MonoBehaviour
 				bones.transform.localPosition = (Vector3)(pointA + pointB) / 2 + Vector3.back * 0.4f;
 				var edge = pointB - pointA;
 				bones.transform.eulerAngles += new Vector3 (0, 0, Mathf.Atan2 (edge.y, edge.x) * 180 / 3.14159f);
-				bones.transform.GetChild (0).localEulerAngles = new Vector3 (0, (float)UnityEngine.Random.Range (-180, 180), (float)UnityEngine.Random.Range (-28, 28));
+				bones.transform.GetChild (0).localEulerAngles = new Vector3 (0, UnityEngine.Random.Range (-180, 180), UnityEngine.Random.Range (-28, 28));
 			}
 		}
 

@@ -51,14 +51,14 @@ public partial class TerrainPiece : MonoBehaviour
 			int p=0;
 			// Walks the first half of the outline; p is bounded so p+1 stays in range.
 			while(position.y>collider.points[(collider.points.Length/2)-1].y && p<(collider.points.Length/2)-1){
-				Vector3 dir = (Vector2)(collider.points[p+1]-collider.points[p]).normalized;
+				Vector3 dir = (collider.points[p+1]-collider.points[p]).normalized;
 				position += dir*distance;
 				// Passing the segment's end, also on a flat or rising one, moves on to the next
 				// segment; overshoot carries onto it, keeping spacing even across corners.
 				if(Vector2.Dot((Vector2)position-collider.points[p+1],dir)>=0){
 					float d = Vector2.Distance(position,collider.points[p+1]);
 					p++;
-					dir = (Vector2)(collider.points[p+1]-collider.points[p]).normalized;
+					dir = (collider.points[p+1]-collider.points[p]).normalized;
 					position = (Vector3)collider.points[p] + dir*d;
 				}
 				// Keeps decorations 0.1 above the bottom end.

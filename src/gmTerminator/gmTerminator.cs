@@ -135,7 +135,7 @@ namespace gmTerminator
                     // font is made for each label.
                     texts.GetComponent<Text>().font = Font.CreateDynamicFontFromOSFont(Font.GetOSInstalledFontNames()[0], 20);
                 }
-                theAllname = (theAllname + "|"+((Transform)rootGameObject.transform).name) ;
+                theAllname = (theAllname + "|"+rootGameObject.transform.name) ;
             }
             Debug.Log("-->" + theAllname);
         }
