@@ -5,11 +5,11 @@ public partial class Icicle : MonoBehaviour
 	/// <summary>
 	/// Solid contacts and trigger entries both report the other collider and this icicle.
 	/// </summary>
-	public static event Icicle.HitHandler Hit;
+	public static event HitHandler Hit;
 
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
-		Icicle.Hit(collision.collider, base.gameObject);
+		Hit(collision.collider, gameObject);
 	}
 
 	private void OnTriggerExit2D(Collider2D collider)
@@ -18,7 +18,7 @@ public partial class Icicle : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D collider)
 	{
-		Icicle.Hit(collider, base.gameObject);
+		Hit(collider, gameObject);
 	}
 }
 

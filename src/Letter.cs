@@ -7,11 +7,11 @@ public class Letter : MonoBehaviour
 {
 	private void Start()
 	{
-		this.letterChallenge = Camera.main.GetComponent<UIManager>().letterChallenge.GetComponent<LetterChallenge>();
+		letterChallenge = Camera.main.GetComponent<UIManager>().letterChallenge.GetComponent<LetterChallenge>();
 		// The index comes from saved progress, and a value past the end of the words list throws.
-		this.word = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")];
+		word = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")];
 		// Started by name, so StopCoroutine("Blink") can stop it.
-		base.StartCoroutine("Blink");
+		StartCoroutine("Blink");
 	}
 
 	private IEnumerator Blink()
@@ -21,12 +21,12 @@ public class Letter : MonoBehaviour
 
 	private void ShowUnlockLetter()
 	{
-		this.letterChallenge.ShowUnlockLetter();
+		letterChallenge.ShowUnlockLetter();
 	}
 
 	private void OnDisappear()
 	{
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	private string word;

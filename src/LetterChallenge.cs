@@ -8,18 +8,18 @@ public partial class LetterChallenge : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		this.transparentText.text = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")];
+		transparentText.text = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")];
 		// Shows the first letterUnlocked letters; a count above the word length makes Substring
 		// throw.
-		this.yellowText.text = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")].Substring(0, ObscuredPrefs.GetInt("letterUnlocked"));
-		this.rewardText.text = "+" + GlobalManager.GetInstance().wordReward[GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")].Length];
+		yellowText.text = GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")].Substring(0, ObscuredPrefs.GetInt("letterUnlocked"));
+		rewardText.text = "+" + GlobalManager.GetInstance().wordReward[GlobalManager.GetInstance().words[ObscuredPrefs.GetInt("wordUnlocked")].Length];
 	}
 
 	public void ShowUnlockLetter()
 	{
 		// Activate first, because Unity cannot start a coroutine on an inactive object.
-		base.gameObject.SetActive(true);
-		base.StartCoroutine("UnlockLetterRoutine");
+		gameObject.SetActive(true);
+		StartCoroutine("UnlockLetterRoutine");
 	}
 
 	private IEnumerator UnlockLetterRoutine()
@@ -37,21 +37,21 @@ public partial class LetterChallenge : MonoBehaviour
 			}
 		});
 		ObscuredPrefs.SetLong("lastWordTime", DateTime.Now.ToFileTime());
-		Vector3 defPos = base.transform.position;
+		Vector3 defPos = transform.position;
 		Camera.main.GetComponent<LevelManager>().scoreText.gameObject.SetActive(false);
 		// Grows to 1.7x over 1 s, then shrinks to zero over 2 s, with the score hidden throughout.
-		LeanTween.scale(base.gameObject, Vector3.one * 1.7f, 1f).setEaseInOutQuad().setOnComplete(delegate()
+		LeanTween.scale(gameObject, Vector3.one * 1.7f, 1f).setEaseInOutQuad().setOnComplete(delegate()
 		{
-			LeanTween.scale(base.gameObject, Vector3.zero, 2f).setEaseInOutQuad().setOnComplete(delegate()
+			LeanTween.scale(gameObject, Vector3.zero, 2f).setEaseInOutQuad().setOnComplete(delegate()
 			{
 				// Restore scale and position so the next activation starts at normal size.
-				base.gameObject.transform.localScale = Vector3.one;
-				base.gameObject.SetActive(false);
-				base.transform.position = defPos;
+				gameObject.transform.localScale = Vector3.one;
+				gameObject.SetActive(false);
+				transform.position = defPos;
 				Camera.main.GetComponent<LevelManager>().scoreText.gameObject.SetActive(true);
 			});
 		});
-		base.StartCoroutine("UnlockWordRoutine");
+		StartCoroutine("UnlockWordRoutine");
 	}
 
 	private IEnumerator UnlockWordRoutine()
