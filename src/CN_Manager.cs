@@ -55,16 +55,16 @@ public static class CN_Manager
     static string TAG = "CN_Manager: ";
     private static bool GetMainCanvas()
     {
-        var data = GameObject.FindObjectsOfType(typeof(Canvas));
+        var canvases = GameObject.FindObjectsOfType(typeof(Canvas));
         //查找是否存在Canvas
-        if (data.Length == 0)
+        if (canvases.Length == 0)
         {
             Debug.LogWarning(TAG + " There is no canvas in the scene, please add the canvas");
             return false;
         }
         //获取主画布
-        MainCanvas = (Canvas)data[0];
-        foreach (Canvas item in data)
+        MainCanvas = (Canvas)canvases[0];
+        foreach (Canvas item in canvases)
         {
             if (item.enabled == true&& (!MainCanvas.enabled || item.sortingOrder> MainCanvas.sortingOrder))
             {

@@ -43,17 +43,17 @@ public partial class Character : MonoBehaviour
 
         // In Hit the hammer orbits the body; in Fly the body orbits the hammer.
         if (state == State.Hit || state == State.Fly) {
-            GameObject obj1 = state == State.Hit ? hammer : body;
-            GameObject obj2 = state == State.Hit ? body : hammer;
-            Vector2 dir = obj2.GetComponent<Rigidbody2D>().position - obj1.GetComponent<Rigidbody2D>().position;
+            GameObject orbiting = state == State.Hit ? hammer : body;
+            GameObject pivot = state == State.Hit ? body : hammer;
+            Vector2 dir = pivot.GetComponent<Rigidbody2D>().position - orbiting.GetComponent<Rigidbody2D>().position;
             // Rotating dir by 90 degrees gives a tangent, so the orbiting object keeps a constant
             // speed of hammerSpeed around its pivot.
             Vector2 velocityDirection = new Vector2(-dir.y, dir.x).normalized;
-            obj1.GetComponent<Rigidbody2D>().velocity = velocityDirection * hammerSpeed;
+            orbiting.GetComponent<Rigidbody2D>().velocity = velocityDirection * hammerSpeed;
             // The collider comes back only once the trigger touches no layer, so it is not enabled
             // while overlapping geometry.
-            if (!obj1.GetComponent<Hammer>().trigger.IsTouchingLayers() && state != State.CaveTransition)
-                obj1.GetComponent<CircleCollider2D>().enabled = true;
+            if (!orbiting.GetComponent<Hammer>().trigger.IsTouchingLayers() && state != State.CaveTransition)
+                orbiting.GetComponent<CircleCollider2D>().enabled = true;
         }
         else {
 
@@ -170,9 +170,6 @@ public partial class Character : MonoBehaviour
     public void Charge()
     {
         hammer.GetComponent<CircleCollider2D>().enabled = false ;
-        Vector2 normalized;
-        Vector2 vec = new Vector2(-(hammer.transform.position.y - body.transform.position.y), hammer.transform.position.x - body.transform.position.x);
-        normalized = vec.normalized;
 
         // joint.distance ping-pongs between jointMinLength and jointMaxLength, flipping the sign
         // of jointGrowSpeed at each bound; it can pass a bound by one step.
@@ -190,12 +187,12 @@ public partial class Character : MonoBehaviour
         // The angle offset grows with the joint length, so the hammer sweeps around as it
         // stretches.
         float deltaAngle = -1.4279966f + joint.distance/8;
-        var trulyPosition = body.transform.position - new Vector3(Mathf.Cos(body.transform.eulerAngles.z / 180 * Mathf.PI + deltaAngle), 
+        var targetPosition = body.transform.position - new Vector3(Mathf.Cos(body.transform.eulerAngles.z / 180 * Mathf.PI + deltaAngle), 
             Mathf.Sin(body.transform.eulerAngles.z / 180 * Mathf.PI + deltaAngle), hammer.transform.position.z) * joint.distance;
 
         // Moves the hammer a fifth of the way to its target each call, smoothing its motion.
-        hammer.transform.position +=new Vector3(trulyPosition.x - hammer.transform.position.x,
-           trulyPosition.y - hammer.transform.position.y, 0) / 5;
+        hammer.transform.position +=new Vector3(targetPosition.x - hammer.transform.position.x,
+           targetPosition.y - hammer.transform.position.y, 0) / 5;
     }
 
     public void Hit()

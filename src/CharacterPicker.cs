@@ -83,9 +83,9 @@ public partial class CharacterPicker : MonoBehaviour
                 // prefab.
                 GameObject model = (GameObject)GameObject.Instantiate(Resources.Load("CharModel" + charInWheel));
 
-                foreach (var l in model.GetComponents<AudioSource>()) 
+                foreach (var source in model.GetComponents<AudioSource>()) 
                 {
-                    Destroy(l);
+                    Destroy(source);
                 }
                 // Animator stays off until the model is selected, so idle models on the wheel do
                 // not animate.
@@ -327,14 +327,11 @@ public partial class CharacterPicker : MonoBehaviour
         progressBar.SetActive(!IsCharacterAvailable(charIndex) && activeWheel == 1);
         if(progressBar.activeSelf)
         {
-            int counter = totalChars[0];
-
-            
             // Maps a global index to an achievement slot by subtracting the first wheel's size.
-            int currentChar = charIndex - counter;
+            int achNum = charIndex - totalChars[0];
 
-            int current = ObscuredPrefs.GetInt("ach" + currentChar);
-            int goal = Achievements.achievementsGoals[currentChar];
+            int current = ObscuredPrefs.GetInt("ach" + achNum);
+            int goal = Achievements.achievementsGoals[achNum];
 
             RectTransform rt = progressBar.transform.GetChild(0).GetComponent<RectTransform>();
 
@@ -350,19 +347,19 @@ public partial class CharacterPicker : MonoBehaviour
 
             // Maps known English achievement descriptions to displayed Chinese text; an unmatched
             // description leaves the label empty.
-            if (Achievements.achievementDesc[currentChar].Contains("Hit 20 eagles"))
+            if (Achievements.achievementDesc[achNum].Contains("Hit 20 eagles"))
                 txt = "击中20只老鹰";
-            else if (Achievements.achievementDesc[currentChar].Contains("Avoid 30 avalanches"))
+            else if (Achievements.achievementDesc[achNum].Contains("Avoid 30 avalanches"))
                 txt = "避免30次雪崩";
-            else if (Achievements.achievementDesc[currentChar].Contains("Buy 5 classic characters"))
+            else if (Achievements.achievementDesc[achNum].Contains("Buy 5 classic characters"))
                 txt = "购买5个角色";
-            else if (Achievements.achievementDesc[currentChar].Contains("Score 10 000 points"))
+            else if (Achievements.achievementDesc[achNum].Contains("Score 10 000 points"))
                 txt = "累计获得10000分";
-            else if (Achievements.achievementDesc[currentChar].Contains("Score 350 points in a single game"))
+            else if (Achievements.achievementDesc[achNum].Contains("Score 350 points in a single game"))
                 txt = "在一场比赛中获得350分";
-            else if (Achievements.achievementDesc[currentChar].Contains("Pass 40 volcanoes"))
+            else if (Achievements.achievementDesc[achNum].Contains("Pass 40 volcanoes"))
                 txt = "通过40次火山";
-            else if (Achievements.achievementDesc[currentChar].Contains("Use the second chance 5 times"))
+            else if (Achievements.achievementDesc[achNum].Contains("Use the second chance 5 times"))
                 txt = "神秘成就";
 
 
@@ -614,7 +611,7 @@ public partial class CharacterPicker : MonoBehaviour
     }
 
 
-    public static bool IsCharacterAvailable(int ballIndex)
+    public static bool IsCharacterAvailable(int charIndex)
     {
         string s = ObscuredPrefs.GetString("characters");
         // A stored string shorter than 22 is replaced by a default where only character 0 is
@@ -623,24 +620,24 @@ public partial class CharacterPicker : MonoBehaviour
         {
             s = "100000000000000000000000000000000000";
         }
-        int index = 0;
+        int digit = 0;
         // Each position holds one digit; any digit above 0 means unlocked, and a non-digit reads
         // as locked.
-        int.TryParse(s[ballIndex].ToString(), out index);
+        int.TryParse(s[charIndex].ToString(), out digit);
 
-        return (index > 0);
+        return (digit > 0);
     }
 
-    public static void makeCharacterAvailable(int ballIndex)
+    public static void makeCharacterAvailable(int charIndex)
     {
         string s = ObscuredPrefs.GetString("characters");
         if (s.Length < 22)
         {
             s = "10000000000000000000000000000000000";
         }
-        // Replaces the single character at ballIndex; the index must be within the string.
-        s = s.Remove(ballIndex, 1);
-        s = s.Insert(ballIndex, "1");
+        // Replaces the single character at charIndex; the index must be within the string.
+        s = s.Remove(charIndex, 1);
+        s = s.Insert(charIndex, "1");
         ObscuredPrefs.SetString("characters", s);
     }
 
@@ -671,15 +668,15 @@ public partial class CharacterPicker : MonoBehaviour
     
 
 
-    public static void makeCharAvailable(int ballIndex)
+    public static void makeCharAvailable(int charIndex)
     {
         string s = ObscuredPrefs.GetString("characters");
         if (s.Length < 22)
         {
             s = "10000000000000000000000000000000000";
         }
-        s = s.Remove(ballIndex, 1);
-        s = s.Insert(ballIndex, "1");
+        s = s.Remove(charIndex, 1);
+        s = s.Insert(charIndex, "1");
         ObscuredPrefs.SetString("characters", s);
     }
 

@@ -4,11 +4,11 @@ using System.Collections;
 
 public class LevelSelect : MonoBehaviour {
 	public GameObject[] Locks;
-	int temp;
+	int levelNum;
 	public GameObject loading;
 	public Slider loadingBar;
 	AsyncOperation async;
-	int tempID;
+	int levelID;
 
 	void Awake(){
 
@@ -22,10 +22,10 @@ public class LevelSelect : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		temp = PlayerPrefs.GetInt("LevelNum");
+		levelNum = PlayerPrefs.GetInt("LevelNum");
 		// With LevelNum 3, locks 0 to 2 are hidden, so Locks needs at least LevelNum entries.
-		for (int i=0;i<=temp;i++){
-			if(temp>i){
+		for (int i=0;i<=levelNum;i++){
+			if(levelNum>i){
 				Locks[i].SetActive(false);
 				
 			}
@@ -35,16 +35,16 @@ public class LevelSelect : MonoBehaviour {
 	}
 
 	public void SelectLevel(int id) {
-		// Ids not below LevelNum are ignored, leaving tempID at its previous pick, or 0.
-		if (id < temp) {
-						tempID = id;
+		// Ids not below LevelNum are ignored, leaving levelID at its previous pick, or 0.
+		if (id < levelNum) {
+						levelID = id;
 				}
 
 	}
 
 	public void SelectLevelNow(string level){
 		loading.SetActive (true);
-		PlayerPrefs.SetInt ("LevelID", tempID);
+		PlayerPrefs.SetInt ("LevelID", levelID);
 		StartCoroutine (LoadLevelWithBar(level));
 
 

@@ -220,19 +220,18 @@ public partial class SfxModule : MonoBehaviour
 		AudioSource audioSource = null;
 		// The array is fetched on every call, so sources added by earlier calls are included. An
 		// object with no sources yet gets its first one below.
-		AudioSource[] components = GetComponents<AudioSource>();
-		foreach (AudioSource audioSource2 in components)
+		foreach (AudioSource source in GetComponents<AudioSource>())
 		{
-			if (!audioSource2.isPlaying)
+			if (!source.isPlaying)
 			{
-				audioSource = audioSource2;
+				audioSource = source;
 				break;
 			}
 		}
 		if (audioSource == null)
 		{
 			// The new source has default settings, not those of any source already on the object.
-			audioSource = base.gameObject.AddComponent<AudioSource>();
+			audioSource = gameObject.AddComponent<AudioSource>();
 		}
 		return PlaySound(clipName, audioSource);
 	}

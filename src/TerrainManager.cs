@@ -129,7 +129,7 @@ public partial class TerrainManager : MonoBehaviour
 			Cave cave = piece.GetComponentInChildren<Cave>();
 			if(cave != null)
 			{
-				Cave piececave = Instantiate(prefabCave, cave.transform.position, cave.transform.rotation, cave.transform.parent).GetComponent<Cave>();
+				Instantiate(prefabCave, cave.transform.position, cave.transform.rotation, cave.transform.parent);
 				Destroy(cave.gameObject);
 			}
 

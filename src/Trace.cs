@@ -32,8 +32,7 @@ public partial class Trace : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		var meshFilter = gameObject.GetComponent<MeshFilter>();
-		var mesh = meshFilter.mesh;
+		var mesh = GetComponent<MeshFilter>().mesh;
 
 		if (circle) { // else ball has been released
 			circlePos = circle.transform.position;

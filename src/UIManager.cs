@@ -225,8 +225,7 @@ public partial class UIManager : MonoBehaviour
         }
         else
         {
-            var data = ObscuredPrefs.GetInt("bestScore");
-            bestText.GetComponent<Text>().text = "最佳: " + data;
+            bestText.GetComponent<Text>().text = "最佳: " + ObscuredPrefs.GetInt("bestScore");
         }
         LeanTween.value(gameObject, 0.0f, 1.0f, 2.0f).setOnUpdate((float val) =>
         {
@@ -845,17 +844,17 @@ public partial class UIManager : MonoBehaviour
 
     public void SetLevel(Button button)
     {
-        int num;
+        int level;
 
         // Only whole numbers from 1 to maxLevel are accepted. Empty, non-numeric or out-of-range
         // input is ignored silently.
-        if (int.TryParse(button.GetComponentInChildren<InputField>().text, out num) && num > 0 && num <= GlobalManager.maxLevel)
+        if (int.TryParse(button.GetComponentInChildren<InputField>().text, out level) && level > 0 && level <= GlobalManager.maxLevel)
         {
             // Leaving endless mode parks its best score, as OnSwitchMode does.
             if (!ObscuredPrefs.GetBool("levelMode"))
                 ObscuredPrefs.SetInt("bestScoreEndless", ObscuredPrefs.GetInt("bestScore"));
             GlobalManager.SetLevelMode(true);
-            ObscuredPrefs.SetInt("level", num);
+            ObscuredPrefs.SetInt("level", level);
             // Scores are reset so the chosen level starts without a carried-over best or last
             // score.
             ObscuredPrefs.SetInt("bestScore", 0);

@@ -54,37 +54,33 @@ public class inhouse_system : MonoBehaviour {
 
     void read_xml()
     {
-        XmlDocument doc = Game_Data;
-        XmlNodeList NODE = doc.GetElementsByTagName("ad_units");
-        foreach (XmlNode aa in NODE)
+        foreach (XmlNode ad_units in Game_Data.GetElementsByTagName("ad_units"))
         {
-            XmlNodeList book_cvontent = aa.ChildNodes;
-            foreach (XmlNode bb in aa)
+            foreach (XmlNode unit in ad_units)
             {
-            get_unit(bb);
+            get_unit(unit);
             }
 
         }
     }
 
-    void get_unit(XmlNode book)
+    void get_unit(XmlNode unit)
     {
         // Every child of an ad_units element needs a name attribute; only the one matching ad_name
         // loads an icon.
-        if (book.Attributes["name"].Value == ad_name)
+        if (unit.Attributes["name"].Value == ad_name)
         {
-            XmlNodeList book_cvontent = book.ChildNodes;
-            foreach (XmlNode bb in book_cvontent)
+            foreach (XmlNode node in unit.ChildNodes)
             {
                 // If a tag repeats inside a unit, its last value wins.
-                if (bb.Name == "page_link")
+                if (node.Name == "page_link")
                 {
-                    ad_link = bb.InnerText;
+                    ad_link = node.InnerText;
 
                 }
-                if (bb.Name == "icon_link")
+                if (node.Name == "icon_link")
                 {
-                    icon_link = bb.InnerText;
+                    icon_link = node.InnerText;
                 }
 
             }
@@ -110,12 +106,11 @@ public class inhouse_system : MonoBehaviour {
                 twww.Dispose();
                 yield break;
             }
-            var xml = twww.text;
             XmlDocument xmlDoc = new XmlDocument(); // xmlDoc is the new xml document.
             // A null resolver keeps the parser from fetching external resources named in the
             // document.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(xml);
+            xmlDoc.LoadXml(twww.text);
             Game_Data = xmlDoc;
             twww.Dispose();
             twww = null;

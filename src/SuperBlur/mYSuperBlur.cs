@@ -16,11 +16,11 @@ namespace SuperBlur
 
 
 			// Each downsample step halves the size. For example, 1920 >> 2 gives 480.
-			int num = source.width >> downsample;
-			int num2 = source.height >> downsample;
+			int width = source.width >> downsample;
+			int height = source.height >> downsample;
 			
 			// The temporary texture is returned to the pool at the end of this method.
-			RenderTexture tmp = RenderTexture.GetTemporary(num, num2, 0, source.format);
+			RenderTexture tmp = RenderTexture.GetTemporary(width, height, 0, source.format);
 			
 			Graphics.Blit(source, tmp);
 			

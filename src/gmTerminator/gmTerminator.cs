@@ -11,8 +11,8 @@ namespace gmTerminator
 
         public static void gmst_showNowSencen()
         {
-            UnityEngine.SceneManagement.Scene nowSence = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
-            print(nowSence.buildIndex + "==gmst_showNowSencen==" + (nowSence.name));
+            UnityEngine.SceneManagement.Scene nowScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+            print(nowScene.buildIndex + "==gmst_showNowSencen==" + nowScene.name);
             print(Application.unityVersion + "  ==Application.unityVersion==Application.version==" + Application.version);
         }
 
@@ -126,14 +126,14 @@ namespace gmTerminator
                     GameObject new_txt = new GameObject("new=" + rootGameObject.name);
                     new_txt.transform.parent = (rootGameObject.transform);
                     new_txt.transform.localPosition = new Vector3(0, -30 + Random.value * 60, 0);
-                    var texts = new_txt.AddComponent<Text>();
-                    texts.text = ("==" + rootGameObject.name);
-                    texts.GetComponent<Text>().color = new Color(1, 0, 1);
-                    texts.GetComponent<Text>().fontSize = 12;
-                    texts.GetComponent<Text>().horizontalOverflow = HorizontalWrapMode.Overflow;
+                    var label = new_txt.AddComponent<Text>();
+                    label.text = "==" + rootGameObject.name;
+                    label.color = new Color(1, 0, 1);
+                    label.fontSize = 12;
+                    label.horizontalOverflow = HorizontalWrapMode.Overflow;
                     // Uses the first installed OS font, so the look varies by device, and a new
                     // font is made for each label.
-                    texts.GetComponent<Text>().font = Font.CreateDynamicFontFromOSFont(Font.GetOSInstalledFontNames()[0], 20);
+                    label.font = Font.CreateDynamicFontFromOSFont(Font.GetOSInstalledFontNames()[0], 20);
                 }
                 theAllname = (theAllname + "|"+rootGameObject.transform.name) ;
             }
@@ -184,9 +184,9 @@ namespace gmTerminator
         {
             // Throws if the object has no Button. Only listeners set in the Inspector are listed,
             // not those added with AddListener.
-            Button.ButtonClickedEvent m_Text = the_gameObject.GetComponent<Button>().onClick;
-            for (int i = 0; i < (m_Text).GetPersistentEventCount(); i++)
-                Debug.Log("Ugui_getTheButtonScript-->" + m_Text.GetPersistentTarget(i) + "." + m_Text.GetPersistentMethodName(i));
+            Button.ButtonClickedEvent onClick = the_gameObject.GetComponent<Button>().onClick;
+            for (int i = 0; i < onClick.GetPersistentEventCount(); i++)
+                Debug.Log("Ugui_getTheButtonScript-->" + onClick.GetPersistentTarget(i) + "." + onClick.GetPersistentMethodName(i));
         }
 
         public static void gmst_getGameObjectScript(GameObject the_gameObject)
