@@ -201,8 +201,8 @@ public partial class CharacterPicker : MonoBehaviour
 
         float alpha = 0.5f;
 
-        // Roulette needs at least 200 gems; the button is dimmed and disabled below that.
-        if (ObscuredPrefs.GetInt("gems") >= 200)
+        // Roulette needs at least rouletteCost gems; the button is dimmed and disabled below that.
+        if (ObscuredPrefs.GetInt("gems") >= GlobalManager.rouletteCost)
             alpha = 1;
         foreach (Image img in buttonRoulette.GetComponentsInChildren<Image>())
         {
@@ -215,7 +215,7 @@ public partial class CharacterPicker : MonoBehaviour
         }
 
 
-        buttonRoulette.GetComponent<Button>().interactable = ObscuredPrefs.GetInt("gems") >= 200;
+        buttonRoulette.GetComponent<Button>().interactable = ObscuredPrefs.GetInt("gems") >= GlobalManager.rouletteCost;
 
         int index = characters.IndexOf(selectedCharacter[activeWheel]);
 
