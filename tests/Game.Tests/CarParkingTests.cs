@@ -3,7 +3,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// The car-parking scenes (issue 8, jobs E1-E4), driven through the host's commands.
+// The car-parking scenes, driven through the host's commands.
 [Collection("engine")]
 public class CarParkingTests
 {
@@ -13,7 +13,7 @@ public class CarParkingTests
     static RCC_CarControllerV3 Car => Obj("Vehicle(Clone)").GetComponent<RCC_CarControllerV3>();
 
     [Fact]
-    public void E1_LevelSelect_FirstRun_Locks_Select_AndAsyncLoadWithBar()
+    public void LevelSelect_FirstRun_Locks_Select_AndAsyncLoadWithBar()
     {
         TestWorld.Load("LevelSelect");
         Assert.Equal(1, PlayerPrefs.GetInt("LevelNum"));
@@ -37,7 +37,7 @@ public class CarParkingTests
     }
 
     [Fact]
-    public void E2_LevelScene_ActivatesLevel_SpawnsVehicleOnce_TutorialOnFirstRun()
+    public void LevelScene_ActivatesLevel_SpawnsVehicleOnce_TutorialOnFirstRun()
     {
         TestWorld.Fresh();
         PlayerPrefs.SetInt("LevelID", 1);
@@ -57,7 +57,7 @@ public class CarParkingTests
     }
 
     [Fact]
-    public void E3_Parking_RedYellowGreen_ThenNextLevelOnce()
+    public void Parking_RedYellowGreen_ThenNextLevelOnce()
     {
         TestWorld.Fresh();
         PlayerPrefs.SetInt("LevelNum", 1); // as LevelSelect's first run leaves it
@@ -88,7 +88,7 @@ public class CarParkingTests
     }
 
     [Fact]
-    public void E4_Crash_Pause_Restart_NextScene_Barricade_SlowMotion()
+    public void Crash_Pause_Restart_NextScene_Barricade_SlowMotion()
     {
         TestWorld.Load("ParkingLevel");
         Run("key press Escape");

@@ -3,7 +3,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// The start (issue 3): every registered scene builds through the host and runs frames; bad input and purchase paths (issue 14).
+// The start: every registered scene builds through the host and runs frames; bad input and purchase paths.
 [Collection("engine")]
 public class HostTests
 {

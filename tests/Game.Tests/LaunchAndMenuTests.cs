@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Launch and menus of GamePlayScene (issue 4, jobs A1-A8 and D3), driven as the host does.
+// Launch and menus of GamePlayScene, driven as the host does.
 [Collection("engine")]
 public class LaunchAndMenuTests
 {
@@ -26,7 +26,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A1_Launch_SingletonConfigMigrationAndUnpaidStore()
+    public void Launch_SingletonConfigMigrationAndUnpaidStore()
     {
         TestWorld.Fresh();
         ObscuredPrefs.SetString("characters", "1111111111111111111111");
@@ -64,7 +64,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A2_FirstLaunch_GivesGemsTutorialAndSound_FirstReleaseFinishesTutorial()
+    public void FirstLaunch_GivesGemsTutorialAndSound_FirstReleaseFinishesTutorial()
     {
         TestWorld.Load("GamePlayScene");
         Assert.Equal(50, Gems);
@@ -80,7 +80,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A2_LaterLaunch_FadesLogoIn_OffersFacebookAfterInstagram_HidesChallengeWithinADay()
+    public void LaterLaunch_FadesLogoIn_OffersFacebookAfterInstagram_HidesChallengeWithinADay()
     {
         LoadReturning(() => { ObscuredPrefs.SetBool("clickedInsta", true); ObscuredPrefs.SetLong("lastWordTime", DateTime.Now.ToFileTime()); });
         Assert.Equal(0f, UI.logo.GetComponent<Image>().color.a);
@@ -93,7 +93,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A3_Settings_BlurPauseMuteVibroAndClose()
+    public void Settings_BlurPauseMuteVibroAndClose()
     {
         LoadReturning();
         Run("call MainCamera UIManager OnSettings");
@@ -115,7 +115,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A4_Gift_AvailableCollectedOneGemAtATime_ThenWaits()
+    public void Gift_AvailableCollectedOneGemAtATime_ThenWaits()
     {
         LoadReturning();
         var button = Obj("buttonGift").GetComponent<GiftButton>();
@@ -135,7 +135,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A5_Instagram_SavesAtOnce_OpensUrl_RewardsTwoSecondsLater()
+    public void Instagram_SavesAtOnce_OpensUrl_RewardsTwoSecondsLater()
     {
         LoadReturning();
         int before = Gems;
@@ -148,7 +148,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A6_SetLevelAcceptsOnlyOneToMaxLevel_SwitchModeSwapsBestScores()
+    public void SetLevelAcceptsOnlyOneToMaxLevel_SwitchModeSwapsBestScores()
     {
         LoadReturning(() => { ObscuredPrefs.SetInt("bestScore", 40); ObscuredPrefs.SetBool("config_initialized", true); });
         UI.panelSettings.SetActive(true);
@@ -178,7 +178,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void A7_A8_ShareScreenshot_SoundsOnFreeSources()
+    public void ShareScreenshot_SoundsOnFreeSources()
     {
         LoadReturning();
         var level = Obj("MainCamera").GetComponent<LevelManager>();
@@ -202,7 +202,7 @@ public class LaunchAndMenuTests
     }
 
     [Fact]
-    public void D3_SubscriptionScreen_FromStoreAndFromSettingsFlag()
+    public void SubscriptionScreen_FromStoreAndFromSettingsFlag()
     {
         LoadReturning();
         EngineHost.Frame();

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Video;
 using Xunit;
 
-// A round of climbing in GamePlayScene (issue 5, jobs B1-B8), driven by the host's input and reported contacts.
+// A round of climbing in GamePlayScene, driven by the host's input and reported contacts.
 [Collection("engine")]
 public class RoundTests
 {
@@ -30,7 +30,7 @@ public class RoundTests
     static void Swing() { Run("mouse down"); EngineHost.RunFrames(10); Run("mouse up"); EngineHost.Frame(); }
 
     [Fact]
-    public void B1_PressHoldRelease_StartsRunAtScoreZero_ChargesAndHits_NotWhileDisabled()
+    public void PressHoldRelease_StartsRunAtScoreZero_ChargesAndHits_NotWhileDisabled()
     {
         Start();
         Level.enabled = false;
@@ -63,7 +63,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B2_HammerGrips_ClimberSwingsAndLandsThroughBodysHammer_ScoreIsHighestHeight_CameraFollows()
+    public void HammerGrips_ClimberSwingsAndLandsThroughBodysHammer_ScoreIsHighestHeight_CameraFollows()
     {
         Start();
         ObscuredPrefs.SetInt("currentCharacter", 0);
@@ -93,7 +93,7 @@ public class RoundTests
     }
 
     [Fact]
-    public async System.Threading.Tasks.Task B3_TerrainJoinsAtSeams_ShowsPieces_PlacesDecorations_AlsoOnFlatSegments_ClearsFarBelow()
+    public async System.Threading.Tasks.Task TerrainJoinsAtSeams_ShowsPieces_PlacesDecorations_AlsoOnFlatSegments_ClearsFarBelow()
     {
         Start(levelMode: false);
         var pieces = Obj("Terrain").GetComponentsInChildren<TerrainPiece>(true);
@@ -121,7 +121,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B4_B5_HazardsKill_ReviveSpendsOne_ThenGameOver()
+    public void HazardsKill_ReviveSpendsOne_ThenGameOver()
     {
         Start(levelMode: false);
         ObscuredPrefs.SetInt("bestScore", 1);
@@ -161,7 +161,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B6_FinishFlagCompletesLevel_NextLevelLoads()
+    public void FinishFlagCompletesLevel_NextLevelLoads()
     {
         Start();
         Swing();
@@ -184,7 +184,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void B7_B8_WordChallengeShowsAndUnlocks_IdleFadesAndPlaysVideo()
+    public void WordChallengeShowsAndUnlocks_IdleFadesAndPlaysVideo()
     {
         Start();
         ObscuredPrefs.SetInt("letterUnlocked", 2);

@@ -7,7 +7,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// Character selection and achievements (issue 6, jobs C1-C6), driven through the host's commands.
+// Character selection and achievements, driven through the host's commands.
 [Collection("engine")]
 public class SelectorTests
 {
@@ -37,7 +37,7 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C1_GoToSelector_BuildsWheels_TurnsToSavedCharacter_NextPrev()
+    public void GoToSelector_BuildsWheels_TurnsToSavedCharacter_NextPrev()
     {
         TestWorld.Load("GamePlayScene");
         ObscuredPrefs.SetString("characters", "1001" + new string('0', 31));
@@ -69,7 +69,7 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C2_Drag_TurnsSlowsAndSnaps_SelectsTheFrontModel()
+    public void Drag_TurnsSlowsAndSnaps_SelectsTheFrontModel()
     {
         Load(0, gems: 399);
         Drag(-100);
@@ -91,7 +91,7 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C3_BuyForGems_Unlocks_NotBelow400_VipAsksForSubscription()
+    public void BuyForGems_Unlocks_NotBelow400_VipAsksForSubscription()
     {
         Load(3, gems: 450);
         Run("call CharacterPicker CharacterPicker BuyForGems");
@@ -113,7 +113,7 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C4_Choose_SavesAndGoesBack_ToTheChosenCharactersSounds()
+    public void Choose_SavesAndGoesBack_ToTheChosenCharactersSounds()
     {
         Load(0, chars: new string('1', 35));
         Drag(-100);
@@ -130,7 +130,7 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C4_SecondWheel_SavedCharacterInFront_ChosenOneClimbs()
+    public void SecondWheel_SavedCharacterInFront_ChosenOneClimbs()
     {
         Load(15, chars: new string('1', 16) + new string('0', 19));
         Run("frames 30");
@@ -153,7 +153,7 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C5_BuyWithMoney_UnpaidClosesBusyPanel_GrantedUnlocksItsWholeNumberOnce()
+    public void BuyWithMoney_UnpaidClosesBusyPanel_GrantedUnlocksItsWholeNumberOnce()
     {
         Load(12, sub: true);
         Run("call CharacterPicker CharacterPicker OnBuyCharacter");
@@ -174,7 +174,7 @@ public class SelectorTests
     }
 
     [Fact]
-    public void C6_AchievementsUnlockOnce_ProgressBarOnSecondWheel()
+    public void AchievementsUnlockOnce_ProgressBarOnSecondWheel()
     {
         TestWorld.Fresh();
         Achievements.ReportAchievement(2, 39);

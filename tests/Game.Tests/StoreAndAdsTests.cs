@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Store and ads through their stand-ins (issue 7, jobs D1-D2), driven through the host's commands.
+// Store and ads through their stand-ins, driven through the host's commands.
 [Collection("engine")]
 public class StoreAndAdsTests
 {
@@ -24,7 +24,7 @@ public class StoreAndAdsTests
     }
 
     [Fact]
-    public void D1_Unpaid_PanelOpensAndClosesOnTheStoreAnswer_NothingGranted()
+    public void Unpaid_PanelOpensAndClosesOnTheStoreAnswer_NothingGranted()
     {
         TestWorld.Fresh();
         EngineHost.LoadSceneNow("GamePlayScene"); // built, no frame yet: the store is not initialised
@@ -58,7 +58,7 @@ public class StoreAndAdsTests
     }
 
     [Fact]
-    public void D1_Paid_NoAdsBannerAndSubscription_AndSubscriptionAtStartUp()
+    public void Paid_NoAdsBannerAndSubscription_AndSubscriptionAtStartUp()
     {
         TestWorld.Load("GamePlayScene");
         Amplitude.Instance.StandInEvents.Clear();
@@ -89,7 +89,7 @@ public class StoreAndAdsTests
     }
 
     [Fact]
-    public void D2_Admob_BannerAndInterstitials()
+    public void Admob_BannerAndInterstitials()
     {
         TestWorld.Load("AdsScene");
         var ad = admob.Admob.Instance();

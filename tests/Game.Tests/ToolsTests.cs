@@ -23,7 +23,7 @@ public class ToolsTests
     static bool Logged(string s) => EngineHost.Log.Any(l => l.Contains(s));
 
     [Fact]
-    public void F1_GmHelpers()
+    public void GmHelpers()
     {
         TestWorld.Load("ToolsScene");
         Assert.Equal("= Canvas/Panel/Btn----Text->label", Run("call GM gm gmst_getThePath Btn"));
@@ -61,7 +61,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void F2_HouseAd_NewDayOfflineOnlineClick()
+    public void HouseAd_NewDayOfflineOnlineClick()
     {
         TestWorld.Load("ToolsScene");
         Assert.False(Go("Canvas/InHouse").activeSelf);           // offline
@@ -80,7 +80,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void F3_LorbetraPay_InitPayUrlExitSingleton()
+    public void LorbetraPay_InitPayUrlExitSingleton()
     {
         TestWorld.Load("ToolsScene");
         var pay = LorbetraPay.Instance;
@@ -103,7 +103,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void F4F5_NoticesPopsAndGold()
+    public void NoticesPopsAndGold()
     {
         TestWorld.Fresh();
         Assert.False(CN_Manager.ShowNotice(1));                   // no canvas
@@ -125,7 +125,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void F6_SmallComponents()
+    public void SmallComponents()
     {
         TestWorld.Fresh();
         ObscuredPrefs.SetInt("bestScore", 42);
