@@ -19,7 +19,7 @@ namespace gmTerminator
         public static string gmst_getThePath(GameObject theGameObject)
         {
             //***返回查找到的路径***
-            string thePathName = gmst_getThePath_temp(theGameObject, theGameObject.name);
+            string thePathName = gmst_getParentPath(theGameObject, theGameObject.name);
             //***获取Text***
             Text theText = theGameObject.GetComponent<Text>();
             if (theText != null)
@@ -34,13 +34,13 @@ namespace gmTerminator
         /// <summary>
         /// Walks up to the root, putting each parent name in front, e.g. "Canvas/Panel/Btn".
         /// </summary>
-        static string gmst_getThePath_temp(GameObject theGameObject, string returnPath)
+        static string gmst_getParentPath(GameObject theGameObject, string returnPath)
         {
             Transform parentPath = (theGameObject.transform.parent);
             if (parentPath != null)
             {
                 returnPath = (parentPath.name + "/" + returnPath);
-                returnPath = gmst_getThePath_temp(parentPath.gameObject, returnPath) ;
+                returnPath = gmst_getParentPath(parentPath.gameObject, returnPath) ;
             }
             return returnPath;
         }
@@ -99,14 +99,14 @@ namespace gmTerminator
         public static void gmst_showAllPath()
         {
             string theAllname = ("");
-            int te = 0;
+            int index = 0;
             // FindObjectsOfTypeAll also returns inactive objects, prefabs and assets, not only
             // those in the loaded scenes.
             foreach (GameObject rootGameObject in (GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject)))
             {
                 
-                print(te + "==gmst_showAllPath==>" + gmst_getThePath(rootGameObject));
-                te++;
+                print(index + "==gmst_showAllPath==>" + gmst_getThePath(rootGameObject));
+                index++;
             }
             Debug.Log("-->" + theAllname);
 
